@@ -1,0 +1,13 @@
+namespace ElvaLor.Client.Serving.Ceen
+{
+    using global::Ceen;
+    using global::Ceen.Httpd;
+    using global::Ceen.Httpd.Handler;
+
+    /// <summary>
+    /// Empty type; nothing in the shown code refers to it.
+    /// </summary>
+    public class Preserve
+    {
+    }
+}

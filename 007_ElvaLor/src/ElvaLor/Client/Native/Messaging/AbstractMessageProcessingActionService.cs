@@ -1,0 +1,28 @@
+namespace ElvaLor.Client.Native.Messaging
+{
+    public abstract class AbstractMessageProcessingActionService<TBody> : Ace.Messaging.AbstractMessageProcessingActionService where TBody : class
+    {
+        protected readonly Ace.IObjectSerialiser ObjectSerialiser;
+
+        private TBody _requestBody;
+        protected new TBody RequestBody
+        {
+            get
+            {
+                // The body is deserialised on first access and then reused. If the result is not a
+                // TBody, the field stays null and each access deserialises again.
+                if (_requestBody == null)
+                {
+                    var deserialObj = this.ObjectSerialiser.Deserialise(typeof(TBody), base.RequestBody.ToString());
+                    _requestBody = deserialObj as TBody;
+                }
+                return _requestBody;
+            }
+        }
+
+        protected AbstractMessageProcessingActionService(Ace.IObjectSerialiser objectSerialiser)
+        {
+            this.ObjectSerialiser = objectSerialiser;
+        }
+    }
+}
