@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using Ace.ActionsIntents.Actions;
 using Ace.Hosting;
+using LocalGames.Platform;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -31,6 +32,11 @@ namespace AceHost
                 ["properties"] = ToToken(action.Properties)
             });
             Host.HostedApplication.MessageToHosted += message => Write(new JObject { ["message"] = JObject.Parse(message) });
+            if (settings["configuration"]?["LocalGamesPlatform"] is JObject localGames)
+            {
+                Host.Container.AddLocalGamesPlatform(Path.Combine(AppContext.BaseDirectory, (string)localGames["StoreFolder"]), Path.Combine(AppContext.BaseDirectory, (string)localGames["InstallFolder"]));
+            }
+
             foreach (var library in settings["libraries"] ?? new JArray())
             {
                 Host.Load(Assembly.Load((string)library));

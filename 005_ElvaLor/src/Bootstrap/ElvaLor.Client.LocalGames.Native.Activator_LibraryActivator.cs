@@ -26,6 +26,7 @@ namespace Bootstrap
             services.AddSegregatedSingleton(typeof(ResourceBundleStore), new Type[] { typeof(IResourceBundleStore), typeof(IResourceBundleProvider), typeof(IResourceBundleRegister) });
             services.AddSingleton<ISaveOnDemandResourceBundleActionServiceBroker, SaveOnDemandResourceBundleActionServiceBroker>();
             services.AddSingleton<IBundledGameViewDataStore, BundledGameViewDataStore>();
+            services.AddSegregatedSingleton(typeof(LocalWebServerStore), new Type[] { typeof(ElvaLor.Client.Serving.Model.ILocalWebServerInfoProvider) });
         }
 
         protected override void AfterInitialise(IServiceProvider serviceProvider)
