@@ -14,6 +14,7 @@ namespace CeenBridge
             base.BeforeInitialise(services);
             // Registered as a singleton, so every IWebServer consumer shares one CeenWebServer.
             services.AddSingleton<IWebServer, CeenWebServer>();
+            services.AddSingleton<ElvaLor.Client.Serving.IMimeTypeMap, MimeTypeMap>();
         }
     }
 }
