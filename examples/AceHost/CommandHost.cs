@@ -1,8 +1,15 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Ace.ActionsIntents.Actions;
+using Ace.ActionsIntents.Intents;
+using Ace.Announcements.Modals.ModalPrompt;
 using Ace.Hosting;
+using Ace.Widgets.Container;
+using Ace.Widgets.Variants;
+using Microsoft.Extensions.DependencyInjection;
+using Platform;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -31,13 +38,26 @@ namespace AceHost
                 ["properties"] = ToToken(action.Properties)
             });
             Host.HostedApplication.MessageToHosted += message => Write(new JObject { ["message"] = JObject.Parse(message) });
+            Host.Container.AddSingleton(sp => new WidgetVariantLifetimeManagerFactory(sp));
+            Host.Container.AddSingleton<IWidgetVariantLifetimeManagerFactory>(sp => sp.GetRequiredService<WidgetVariantLifetimeManagerFactory>());
+            Host.Container.AddSingleton<ModalPrompt>().AddSingleton<IModalPrompt>(sp => sp.GetRequiredService<ModalPrompt>());
+            Host.Container.AddSingleton<IntentPerformer>().AddSingleton<IIntentPerformer>(sp => sp.GetRequiredService<IntentPerformer>());
+            Host.Container.AddPlatformStandIns(Host);
             foreach (var library in settings["libraries"] ?? new JArray())
             {
                 Host.Load(Assembly.Load((string)library));
             }
 
             Host.Build();
+            Widgets = Host.Services.GetRequiredService<WidgetVariantLifetimeManagerFactory>();
+            Modals = Host.Services.GetRequiredService<ModalPrompt>();
+            Widgets.WidgetChanged += (widget, shown) => Write(new JObject { ["widget"] = widget.Id, ["shown"] = shown, ["view"] = ToToken(widget.Presenter) });
+            Modals.ModalChanged += (modal, shown) => Write(new JObject { ["modal"] = ToToken(modal), ["shown"] = shown });
+            Host.Services.GetRequiredService<IntentPerformer>().IntentPerformed += intent => Write(new JObject { ["intent"] = intent.Name, ["properties"] = ToToken(intent.Properties) });
         }
+
+        public WidgetVariantLifetimeManagerFactory Widgets { get; }
+        public ModalPrompt Modals { get; }
 
         public LibraryHost Host { get; }
 
@@ -48,7 +68,8 @@ namespace AceHost
 
         /// <summary>
         /// Runs one command: {"message": {channel, type, id, body}}, {"action": name, "properties": {}}
-        /// or {"notification": name, "body": any, "type": text}.
+        /// {"notification": name, "body": any, "type": text}, {"widget": configuration alias} or
+        /// {"gesture": name, "text": typed text}.
         /// </summary>
         public void Execute(string line)
         {
@@ -63,6 +84,15 @@ namespace AceHost
                 {
                     var properties = command["properties"]?.ToObject<Dictionary<string, object>>() ?? new Dictionary<string, object>();
                     Host.Actions.PerformAction(new ActionModel((string)command["action"], properties));
+                }
+                else if (command["widget"] != null)
+                {
+                    var alias = (string)command["widget"];
+                    Widgets.BuildAsync(new WidgetVariantBuildModel { VariantName = alias, VariantType = alias }, new DisposableContainer()).Start();
+                }
+                else if (command["gesture"] != null)
+                {
+                    Gesture((string)command["gesture"], (string)command["text"]);
                 }
                 else if (command["notification"] != null)
                 {
@@ -82,6 +112,16 @@ namespace AceHost
         public void Dispose()
         {
             Host.Dispose();
+        }
+
+        /// <summary>A user's gesture: the newest live widget whose view offers it takes it, else the newest modal.</summary>
+        private void Gesture(string name, string text)
+        {
+            var widget = Widgets.Widgets.LastOrDefault(w => w.Presenter?.GetType().GetMethod(name) != null);
+            object target = widget?.Presenter ?? (object)Modals;
+            var method = target.GetType().GetMethod(name) ?? throw new InvalidOperationException("no view takes " + name);
+            method.Invoke(target, method.GetParameters().Length == 1 ? new object[] { text } : null);
+            Write(new JObject { ["gesture"] = name, ["widget"] = widget?.Id, ["view"] = ToToken(widget?.Presenter) });
         }
 
         private void Write(JObject line)

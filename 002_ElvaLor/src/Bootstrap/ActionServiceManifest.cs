@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Ace.Library.Build.CompilerServices.Attributes.Manifest;
 using ElvaLor.Client.Logic.RateMyApp;
+using StringTables;
 
 namespace Bootstrap
 {
@@ -14,12 +15,13 @@ namespace Bootstrap
         [ManifestSectionBuilder("ActionServices")]
         internal static object CreateActionServices()
         {
-            // The three actions are added in a fixed order; none declares required properties,
+            // The four actions are added in a fixed order; none declares required properties,
             // validators or defaults, so callers may perform them with an empty property bag.
             var actions = new List<Ace.ActionsIntents.Actions.ActionConfiguration>();
             actions.Add(GetShowRMAFeedbackActionService());
             actions.Add(GetShowRMAFeedbackSuccesfullySentModalActionService());
             actions.Add(GetTrackApplicationVersionActionService());
+            actions.Add(GetSendRMAFeedbackActionService());
 
             return actions;
         }
@@ -66,6 +68,21 @@ namespace Bootstrap
             actionConfiguration.Name = Token.SHOW_RMA_FEEDBACK_SENT_MODAL_ACTION_NAME;
             actionConfiguration.Performer = Token.SHOW_RMA_FEEDBACK_SENT_MODAL_SERVICE_PERFORMER;
             actionConfiguration.PlatformPerformer = null;
+            actionConfiguration.RequiredProperties = new string[]{};
+            actionConfiguration.Validators = new string[]{};
+            actionConfiguration.DefaultProperties = new Dictionary<string, object>();
+            return actionConfiguration;
+        }
+
+        /// <summary>
+        /// Maps the send-feedback action, which NegativeFeedbackWidgetMediator performs when the
+        /// player sends the form.
+        /// </summary>
+        private static Ace.ActionsIntents.Actions.ActionConfiguration GetSendRMAFeedbackActionService()
+        {
+            var actionConfiguration = new Ace.ActionsIntents.Actions.ActionConfiguration();
+            actionConfiguration.Name = StringTable.GetString22();
+            actionConfiguration.Performer = Token.SEND_RMA_FEEDBACK_SERVICE_PERFORMER;
             actionConfiguration.RequiredProperties = new string[]{};
             actionConfiguration.Validators = new string[]{};
             actionConfiguration.DefaultProperties = new Dictionary<string, object>();

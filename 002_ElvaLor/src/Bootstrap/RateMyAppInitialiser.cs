@@ -8,6 +8,8 @@ using Microsoft.Extensions.DependencyInjection;
 using ElvaLor.Client.Logic.RateMyApp;
 using ElvaLor.Client.Logic.RateMyApp.Strategies;
 using ElvaLor.Client.Logic.Strategies;
+using ElvaLor.Client.Logic.Helpers.LogicUtils;
+using ElvaLor.Client.Logic.Helpers.WrapperVersion;
 
 namespace Bootstrap {
     /// <summary>
@@ -16,6 +18,8 @@ namespace Bootstrap {
     class RateMyAppLibraryActivator : AbstractLibraryActivator {
         protected override void BeforeInitialise(IServiceCollection services) {
 services.AddSingleton(typeof(IRateMyAppRule), typeof(RateMyAppRule));
+services.AddSingleton(typeof(IDateTimeProvider), typeof(DateTimeProvider));
+services.AddSingleton(typeof(IWrapperVersionHelper), typeof(WrapperVersionHelper));
             // One RateMyAppProxy singleton is exposed under both interfaces, so the rule and the
             // version tracker read and reset the same stored counters.
             services.AddSegregatedSingleton(typeof(RateMyAppProxy), new Type[] {

@@ -5,14 +5,16 @@ namespace ElvaLor.Client.Native.Messaging
         protected readonly Ace.IObjectSerialiser ObjectSerialiser;
 
         private TBody _requestBody;
+        private object _rawRequestBody;
         protected new TBody RequestBody
         {
             get
             {
-                // The body is deserialised on first access and then reused. If the result is not a
-                // TBody, the field stays null and each access deserialises again.
-                if (_requestBody == null)
+                // The body is deserialised on first access for each message and then reused. If the
+                // result is not a TBody, the field stays null and each access deserialises again.
+                if (_requestBody == null || _rawRequestBody != base.RequestBody)
                 {
+                    _rawRequestBody = base.RequestBody;
                     var deserialObj = this.ObjectSerialiser.Deserialise(typeof(TBody), base.RequestBody.ToString());
                     _requestBody = deserialObj as TBody;
                 }

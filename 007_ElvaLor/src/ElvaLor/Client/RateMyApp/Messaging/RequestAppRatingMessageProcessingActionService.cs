@@ -29,12 +29,12 @@ namespace ElvaLor.Client.RateMyApp.Messaging
                 return;
             }
             
-            // Only Request is handled. Any other method gets error 1113 with the method value
+            // Only InApp is handled. Any other method gets error 1113 with the method value
             // formatted into the message.
             switch( RequestBody.Method)
             {
                 // Displays the native in app rate prompt
-                case RateMyAppMethodEnum.Request:
+                case RateMyAppMethodEnum.InApp:
                     _appRatingBroker.RequestInAppRating();
                     break;
 
