@@ -5,7 +5,7 @@ using System.IO;
 using ElvaLor.Client.Services;
 using Microsoft.Extensions.FileProviders;
 
-namespace LocalGames.Platform
+namespace Platform
 {
     public class LocalGameFileProviderFactory : ILocalGameFileProviderFactory
     {

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using ElvaLor.Client.Services;
 
-namespace LocalGames.Platform
+namespace Platform
 {
     public class LocalGameInstallLocationProvider : ILocalGameInstallLocationProvider
     {

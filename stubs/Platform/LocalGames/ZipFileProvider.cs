@@ -8,7 +8,7 @@ using System.Linq;
 using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.Primitives;
 
-namespace LocalGames.Platform
+namespace Platform
 {
     public class ZipFileProvider : IFileProvider
     {

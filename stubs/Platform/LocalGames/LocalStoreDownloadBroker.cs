@@ -7,7 +7,7 @@ using System.Linq;
 using Ace.Core.Interactions;
 using ElvaLor.Client.Services;
 
-namespace LocalGames.Platform
+namespace Platform
 {
     public class LocalStoreDownloadBroker : IDownloadOnDemandResourceBundleActionServiceBroker
     {

@@ -4,7 +4,7 @@ using System.IO;
 using ElvaLor.Client.Model;
 using ElvaLor.Client.Services;
 
-namespace LocalGames.Platform
+namespace Platform
 {
     public class InstalledOnDemandResourceBundleProvider : IInstalledOnDemandResourceBundleProvider
     {
