@@ -95,6 +95,11 @@ namespace Android.StandIn
             MarketingCloud = null;
             Com.Salesforce.Marketingcloud.Sfmcsdk.SFMCSdk.Reset();
             Xamarin.Essentials.Platform.Reset();
+            if (dataDirectory != null)
+            {
+                Directory.Delete(dataDirectory, true);
+            }
+
             dataDirectory = Directory.CreateTempSubdirectory("android-").FullName;
             mainThreadId = Environment.CurrentManagedThreadId;
         }

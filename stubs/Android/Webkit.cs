@@ -168,8 +168,10 @@ namespace Android.Webkit
 
     public class WebView : Android.Views.ViewGroup
     {
-        // The page every context starts with: a browser's window.
-        const string PAGE_PRELUDE = "var window = this;";
+        // What every page starts with: a browser's window and its message events.
+        const string PAGE_PRELUDE = "var window = this; (function () { var listeners = [];" +
+            " window.addEventListener = function (type, listener) { if (type === 'message') listeners.push(listener); };" +
+            " window.postMessage = function (data) { listeners.slice().forEach(function (listener) { listener({ data: data }); }); }; })();";
 
         readonly Dictionary<string, Java.Lang.Object> interfaces = new Dictionary<string, Java.Lang.Object>();
         readonly List<string> history = new List<string>();

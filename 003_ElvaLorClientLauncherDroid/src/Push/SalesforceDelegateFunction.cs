@@ -16,5 +16,11 @@ namespace ElvaLor.Client.Launcher.Droid.Push
 		{
 			this.action = action;
 		}
+
+		public Java.Lang.Object Invoke(Java.Lang.Object p0)
+		{
+			action((T)(object)p0);
+			return null;
+		}
 	}
 }

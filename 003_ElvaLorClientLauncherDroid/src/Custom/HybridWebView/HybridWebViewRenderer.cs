@@ -30,6 +30,8 @@ using Path = System.IO.Path;
 using Uri = Android.Net.Uri;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(HybridWebViewComponent), typeof(ElvaLor.Client.Launcher.Droid.Custom.HybridWebView.HybridWebViewRenderer))]
+
 namespace ElvaLor.Client.Launcher.Droid.Custom.HybridWebView
 {
     /// <summary>

@@ -1,0 +1,29 @@
+using System;
+using ElvaLor.Client.Native.Widgets;
+using Xamarin.Forms;
+using ILogger = Ace.Logging.ILogger;
+
+namespace ElvaLor.Client.Launcher.Droid
+{
+    /// <summary>
+    /// The Xamarin.Forms application: one page that holds the hosted web client.
+    /// </summary>
+    public class App : Application
+    {
+        private readonly HybridWebViewComponent hybridWebView;
+
+        public App(string webClientUrl, ILogger logger)
+        {
+            hybridWebView = new HybridWebViewComponent { Logger = logger, Url = webClientUrl };
+            MainPage = new ContentPage { Content = hybridWebView };
+        }
+
+        /// <summary>
+        /// Opens an app link in the hosted web client; the web view is changed on the main thread.
+        /// </summary>
+        public void AppLinkRequest(Uri uri)
+        {
+            Device.BeginInvokeOnMainThread(() => hybridWebView.Url = uri.AbsoluteUri);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElvaLor.Client.Appcenter
+{
+    public interface IAppCenterConfigurationProvider
+    {
+        string AppSecret { get; }
+    }
+}

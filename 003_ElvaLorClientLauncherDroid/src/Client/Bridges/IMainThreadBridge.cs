@@ -1,0 +1,9 @@
+using System;
+
+namespace ElvaLor.Client.Bridges
+{
+    public interface IMainThreadBridge
+    {
+        void InvokeActionOnMainThread(Action action);
+    }
+}

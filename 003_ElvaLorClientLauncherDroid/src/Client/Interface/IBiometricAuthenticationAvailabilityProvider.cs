@@ -1,0 +1,9 @@
+using ElvaLor.Client.Services.Authentication;
+
+namespace ElvaLor.Client.Interface
+{
+    public interface IBiometricAuthenticationAvailabilityProvider
+    {
+        BiometricAuthenticationTypeEnum GetBiometricAuthenticationAvailability();
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using ElvaLor.Client.Services.Authentication;
+
+namespace ElvaLor.Client.Interface
+{
+    public interface IBiometricAuthenticationPerformer
+    {
+        void PerformAuthenticationWithBiometrics(Action onSuccess, Action<BiometricAuthenticationFailureTypeEnum> onError);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElvaLor.Client.Interfaces
+{
+    public interface IMultiWindowModeBroker
+    {
+        bool IsMultiWindowMode();
+    }
+}

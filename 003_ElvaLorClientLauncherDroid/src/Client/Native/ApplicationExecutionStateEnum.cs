@@ -1,0 +1,8 @@
+namespace ElvaLor.Client.Native
+{
+    public enum ApplicationExecutionStateEnum
+    {
+        INACTIVE,
+        ACTIVE
+    }
+}

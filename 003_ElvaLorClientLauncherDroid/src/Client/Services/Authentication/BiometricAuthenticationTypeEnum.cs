@@ -1,0 +1,8 @@
+namespace ElvaLor.Client.Services.Authentication
+{
+    public enum BiometricAuthenticationTypeEnum
+    {
+        NONE,
+        FINGERPRINT
+    }
+}
