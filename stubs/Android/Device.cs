@@ -98,9 +98,9 @@ namespace Android.StandIn
             if (dataDirectory != null)
             {
                 Directory.Delete(dataDirectory, true);
+                dataDirectory = null;
             }
 
-            dataDirectory = Directory.CreateTempSubdirectory("android-").FullName;
             mainThreadId = Environment.CurrentManagedThreadId;
         }
 
@@ -147,8 +147,10 @@ namespace Android.StandIn
             }
         }
 
+        /// <summary>A folder of the app's data directory (a temporary folder of this machine), made on first use.</summary>
         public static Java.IO.File DataDirectory(string name)
         {
+            dataDirectory ??= Directory.CreateTempSubdirectory("android-").FullName;
             return new Java.IO.File(Directory.CreateDirectory(Path.Combine(dataDirectory, name)).FullName);
         }
 
