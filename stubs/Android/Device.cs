@@ -34,6 +34,7 @@ namespace Android.StandIn
         static AndroidDevice()
         {
             Reset();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => DeleteDataDirectory();
         }
 
         // State a driver sets.
@@ -95,11 +96,7 @@ namespace Android.StandIn
             MarketingCloud = null;
             Com.Salesforce.Marketingcloud.Sfmcsdk.SFMCSdk.Reset();
             Xamarin.Essentials.Platform.Reset();
-            if (dataDirectory != null)
-            {
-                Directory.Delete(dataDirectory, true);
-                dataDirectory = null;
-            }
+            DeleteDataDirectory();
 
             mainThreadId = Environment.CurrentManagedThreadId;
         }
@@ -152,6 +149,15 @@ namespace Android.StandIn
         {
             dataDirectory ??= Directory.CreateTempSubdirectory("android-").FullName;
             return new Java.IO.File(Directory.CreateDirectory(Path.Combine(dataDirectory, name)).FullName);
+        }
+
+        static void DeleteDataDirectory()
+        {
+            if (dataDirectory != null)
+            {
+                Directory.Delete(dataDirectory, true);
+                dataDirectory = null;
+            }
         }
 
         internal static void StartActivity(Intent intent)
