@@ -1,4 +1,7 @@
 using System;
+using Ace.Messaging;
+using ElvaLor.Client.Module.Native.App;
+using Microsoft.Extensions.DependencyInjection;
 using ElvaLor.Client.Native.Widgets;
 using Xamarin.Forms;
 using ILogger = Ace.Logging.ILogger;
@@ -16,6 +19,12 @@ namespace ElvaLor.Client.Launcher.Droid
         {
             hybridWebView = new HybridWebViewComponent { Logger = logger, Url = webClientUrl };
             MainPage = new ContentPage { Content = hybridWebView };
+
+            // The page's messages go to the Ace host's hosted-application channel; its answers and
+            // the libraries' own messages go back to the page.
+            var hostedApplication = AceApplication.Services.GetRequiredService<HostedApplicationChannel>();
+            hybridWebView.HandleMessageFromHosted = hostedApplication.Post;
+            hostedApplication.MessageToHosted += hybridWebView.SendMessageToHosted;
         }
 
         /// <summary>

@@ -45,5 +45,33 @@ namespace ElvaLor.Client.Native.Widgets
         {
             HostedApplicationReloading?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>
+        /// Hands a message (JSON text) to the renderer, which posts it into the page.
+        /// </summary>
+        public void SendMessageToHosted(string message)
+        {
+            MessageToHosted?.Invoke(this, new NativeBridgeMessageEventArgs(message));
+        }
+
+        public void ReloadHostedApplication()
+        {
+            Reload?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void GoBack()
+        {
+            GoBackRequested?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// False when no renderer answers.
+        /// </summary>
+        public bool CanGoBack()
+        {
+            var eventArgs = new NavigationHistoryEventArgs();
+            CanGoBackRequested?.Invoke(this, eventArgs);
+            return eventArgs.CanGoBack;
+        }
     }
 }

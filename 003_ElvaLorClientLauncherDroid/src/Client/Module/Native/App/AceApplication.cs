@@ -1,3 +1,5 @@
+extern alias PlatformStandIns;
+
 using System;
 using System.Reflection;
 using Ace.Configuration;
@@ -5,6 +7,7 @@ using Ace.Hosting;
 using ElvaLor.Client.Native;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
+using PlatformStandIns::Platform;
 
 namespace ElvaLor.Client.Module.Native.App
 {
@@ -17,7 +20,7 @@ namespace ElvaLor.Client.Module.Native.App
         /// <summary>
         /// Assembly names of the native Ace libraries, in load order.
         /// </summary>
-        public static readonly string[] NATIVE_LIBRARIES = { };
+        public static readonly string[] NATIVE_LIBRARIES = { "CeenBridge", "ElvaLor.Client.Module.US.Native", "ElvaLor.Client.RateMyApp.Native", "ElvaLor.Client.LocalGames.Native" };
 
         /// <summary>
         /// The section of the configuration that the libraries read theirs from.
@@ -31,6 +34,7 @@ namespace ElvaLor.Client.Module.Native.App
             Host = new LibraryHost(configuration.GetSection<JObject>(ACE_CONFIGURATION));
             Host.Container.AddSingleton<IApplication>(this);
             addServices(Host.Container);
+            Host.Container.AddPlatformStandIns(Host);
 
             foreach (var library in NATIVE_LIBRARIES)
             {
