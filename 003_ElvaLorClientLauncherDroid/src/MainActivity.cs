@@ -2,11 +2,17 @@ using Ace;
 using Ace.Configuration;
 using Ace.Configuration.Native.ConfigurationStreamProvider;
 using Ace.Configuration.Native.Sources;
+using System.Collections.Generic;
 using Android.App;
+using Android.Content;
+using Android.Content.PM;
 using Android.OS;
+using Android.Webkit;
 using ElvaLor.Client.Interfaces;
 using ElvaLor.Client.Launcher.Droid.Brokers;
+using ElvaLor.Client.Launcher.Droid.Custom.HybridWebView;
 using ElvaLor.Client.Launcher.Droid.Providers;
+using ElvaLor.Client.Launcher.Droid.Values;
 using ElvaLor.Client.Module.Native.App;
 using Microsoft.Extensions.DependencyInjection;
 using Xamarin.Forms.Platform.Android;
@@ -19,10 +25,15 @@ namespace ElvaLor.Client.Launcher.Droid
     /// App, whose page holds the hosted web client.
     /// </summary>
     [Activity(Theme = "@style/ElvaLorTheme", Name = "main.MainActivity")]
-    public class MainActivity : FormsAppCompatActivity
+    public class MainActivity : FormsAppCompatActivity, IWebViewPermissionHandler, IWebViewFileSelectionHandler
     {
         private const string APP_INFO_PATH = "AppInfo.json";
         private const string WEB_CLIENT_URL = "WebClientUrl";
+
+        /// <summary>
+        /// The page's file chooser callback, until the chooser's result arrives.
+        /// </summary>
+        private IValueCallback filePathCallback;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -51,6 +62,57 @@ namespace ElvaLor.Client.Launcher.Droid
             services.AddSingleton<IAndroidContextProvider, AndroidContextProvider>();
             services.AddSingleton<IMimeTypeProvider, MimeTypeProvider>();
             services.AddSegregatedSingleton(typeof(AndroidIntentBroker), new[] { typeof(IAndroidIntentBroker), typeof(IExternalApplicationBroker) });
+            services.AddSingleton<IAndroidWebViewPermissionsBroker, AndroidWebViewPermissionBroker>();
+            services.AddSingleton<IAndroidWebViewLocationSettingsBroker, AndroidWebViewLocationSettingsBroker>();
+            services.AddSingleton<IAndroidSystemClockBroker, AndroidSystemClockBroker>();
+            services.AddSingleton<IImageCaptureIntentProvider>(provider => new ImageCaptureIntentProvider(
+                Application.Context.PackageManager, Application.Context.CacheDir,
+                provider.GetRequiredService<IAndroidIntentBroker>(), provider.GetRequiredService<IAndroidSystemClockBroker>()));
+            services.AddSingleton<IFileSelectionBroker, FileSelectionBroker>();
+        }
+
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+        {
+            AceApplication.Services.GetRequiredServiceAsT<IAndroidWebViewPermissionsBroker>().OnRequestPermissionsResult(this, permissions);
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+        }
+
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (requestCode == AndroidRequestCodesValueObject.FILE_SELECTION && filePathCallback != null)
+            {
+                AceApplication.Services.GetRequiredServiceAsT<IFileSelectionBroker>().NotifyResult(resultCode, data, filePathCallback);
+                filePathCallback = null;
+            }
+            else if (requestCode == AndroidRequestCodesValueObject.CHECK_LOCATION_SETTINGS)
+            {
+                AceApplication.Services.GetRequiredServiceAsT<IAndroidWebViewLocationSettingsBroker>().OnLocationSettingsResolution(resultCode);
+            }
+        }
+
+        public void OnPermissionRequest(PermissionRequest permissionRequest)
+        {
+            new PermissionRequestBroker(permissionRequest).Process(AceApplication.Services.GetRequiredServiceAsT<IAndroidWebViewPermissionsBroker>());
+        }
+
+        /// <summary>
+        /// The location permission first; once it is granted, the location settings check answers
+        /// the page.
+        /// </summary>
+        public void OnGeolocationPermissionsShowPrompt(string origin, GeolocationPermissions.ICallback callback)
+        {
+            AceApplication.Services.GetRequiredServiceAsT<IAndroidWebViewPermissionsBroker>().RequestLocationPermission(
+                () => AceApplication.Services.GetRequiredServiceAsT<IAndroidWebViewLocationSettingsBroker>().OnLocationAccessRequired(origin, callback),
+                () => callback.Invoke(origin, false, false));
+        }
+
+        public void SelectFiles(IValueCallback filePathCallback, ISet<string> acceptedMimeTypes, bool allowMultiple)
+        {
+            var fileSelectionBroker = AceApplication.Services.GetRequiredServiceAsT<IFileSelectionBroker>();
+            fileSelectionBroker.CreateFileSelectionIntents(acceptedMimeTypes, allowMultiple, out var openDocumentIntent, out var imageCaptureIntents);
+            this.filePathCallback = filePathCallback;
+            StartActivityForResult(fileSelectionBroker.CreateIntentChooser(openDocumentIntent, imageCaptureIntents), AndroidRequestCodesValueObject.FILE_SELECTION);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace Android.App
         }
     }
 
-    public class Activity : Context
+    public partial class Activity : Context
     {
         public Intent Intent { get; internal set; }
         public bool IsFinishing { get; private set; }
@@ -164,7 +164,7 @@ namespace Android.Content
         public override string ToString() => PackageName + "/" + ClassName;
     }
 
-    public class Intent : Java.Lang.Object
+    public partial class Intent : Java.Lang.Object
     {
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionView = "android.intent.action.VIEW";
@@ -363,7 +363,7 @@ namespace Android
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public partial class Uri : Java.Lang.Object
     {
         readonly string text;
 

@@ -23,7 +23,7 @@ namespace Android.StandIn
     /// installed activities), installs and starts the app, runs the main thread and reads what the
     /// app asked of it.
     /// </summary>
-    public static class AndroidDevice
+    public static partial class AndroidDevice
     {
         static readonly ConcurrentQueue<Action> mainQueue = new ConcurrentQueue<Action>();
         static readonly HashSet<string> styles = new HashSet<string>();
@@ -86,6 +86,7 @@ namespace Android.StandIn
             StartedActivities.Clear();
             Activities.Clear();
             PermissionRequests.Clear();
+            ActivityResultRequests.Clear();
             WebViews.Clear();
             Logcat.Clear();
             Notifications.Clear();

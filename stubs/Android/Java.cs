@@ -7,7 +7,7 @@ using Android.StandIn;
 namespace Java.Lang
 {
     /// <summary>Base of every bound Java object; here it holds no Java peer.</summary>
-    public class Object : IDisposable
+    public partial class Object : IDisposable
     {
         public Object()
         {

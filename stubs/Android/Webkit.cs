@@ -152,7 +152,7 @@ namespace Android.Webkit
         }
     }
 
-    public class WebChromeClient : Java.Lang.Object
+    public partial class WebChromeClient : Java.Lang.Object
     {
     }
 
@@ -166,7 +166,7 @@ namespace Android.Webkit
         }
     }
 
-    public class WebView : Android.Views.ViewGroup
+    public partial class WebView : Android.Views.ViewGroup
     {
         // What every page starts with: a browser's window and its message events.
         const string PAGE_PRELUDE = "var window = this; (function () { var listeners = [];" +
@@ -277,6 +277,7 @@ namespace Android.Webkit
             WebViewClient?.OnPageStarted(this, url, null);
             page = new Engine();
             page.Execute(PAGE_PRELUDE);
+            page.SetValue("open", new Action<string>(OpenWindow));
             foreach (var entry in interfaces)
             {
                 page.SetValue(entry.Key, Expose(page, entry.Value));
