@@ -6,5 +6,7 @@ namespace ElvaLor.Client.Launcher.Droid
     public static class Localisation
     {
         public const string LOG_IN_NORMALLY = "Log in normally";
+        public const string BIOMETRIC_TITLE = "Biometric login";
+        public const string BIOMETRIC_AUTHENTICATION_MESSAGE = "Confirm your identity to log in";
     }
 }

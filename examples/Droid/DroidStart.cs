@@ -14,10 +14,12 @@ namespace Droid
     /// </summary>
     public static class DroidStart
     {
-        public static WrapperApplication Run()
+        /// <param name="setUp">Sets the device's state before the app's process starts.</param>
+        public static WrapperApplication Run(Action setUp = null)
         {
             AndroidDevice.Reset();
             AndroidDevice.Install(typeof(WrapperApplication).Assembly);
+            setUp?.Invoke();
             var application = new WrapperApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             application.OnCreate();
             AndroidDevice.LaunchMainActivity();

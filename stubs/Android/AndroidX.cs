@@ -52,7 +52,7 @@ namespace AndroidX.Lifecycle
     {
     }
 
-    public static class Lifecycle
+    public partial class Lifecycle
     {
         public static class Event
         {

@@ -98,7 +98,7 @@ namespace Android.App
     }
 
     /// <summary>An intent the system fires later for the app, as given.</summary>
-    public sealed class PendingIntent : Java.Lang.Object
+    public sealed partial class PendingIntent : Java.Lang.Object
     {
         PendingIntent(int requestCode, Intent intent, PendingIntentFlags flags)
         {
@@ -120,7 +120,7 @@ namespace Android.App
 
 namespace Android.Content
 {
-    public abstract class Context : Java.Lang.Object
+    public abstract partial class Context : Java.Lang.Object
     {
         public Java.IO.File FilesDir => AndroidDevice.DataDirectory("files");
         public Java.IO.File CacheDir => AndroidDevice.DataDirectory("cache");
@@ -164,7 +164,7 @@ namespace Android.Content
         public override string ToString() => PackageName + "/" + ClassName;
     }
 
-    public class Intent : Java.Lang.Object
+    public partial class Intent : Java.Lang.Object
     {
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionView = "android.intent.action.VIEW";
@@ -209,7 +209,7 @@ namespace Android.Content
         }
 
         public string Action { get; private set; }
-        public Android.Net.Uri Data { get; }
+        public Android.Net.Uri Data { get; private set; }
         public ActivityFlags Flags { get; private set; }
         public ComponentName Component { get; private set; }
         public string Package { get; private set; }

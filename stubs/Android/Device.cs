@@ -23,7 +23,7 @@ namespace Android.StandIn
     /// installed activities), installs and starts the app, runs the main thread and reads what the
     /// app asked of it.
     /// </summary>
-    public static class AndroidDevice
+    public static partial class AndroidDevice
     {
         static readonly ConcurrentQueue<Action> mainQueue = new ConcurrentQueue<Action>();
         static readonly HashSet<string> styles = new HashSet<string>();
@@ -96,6 +96,7 @@ namespace Android.StandIn
             MarketingCloud = null;
             Com.Salesforce.Marketingcloud.Sfmcsdk.SFMCSdk.Reset();
             Xamarin.Essentials.Platform.Reset();
+            AndroidX.Lifecycle.ProcessLifecycleOwner.Reset();
             DeleteDataDirectory();
 
             mainThreadId = Environment.CurrentManagedThreadId;
@@ -189,6 +190,7 @@ namespace Android.StandIn
             {
                 CurrentActivity = activity;
                 activity.ContentView?.DispatchAttachedToWindow();
+                MoveToForeground();
             }
         }
     }

@@ -132,7 +132,7 @@ namespace Com.Salesforce.Marketingcloud.Notifications
         /// <summary>Wraps the app's intent so the SDK records the open before handing it on.</summary>
         public static PendingIntent RedirectIntentForAnalytics(Context context, PendingIntent pendingIntent, NotificationMessage notification, bool autoCancel)
         {
-            var redirect = new Intent("com.salesforce.marketingcloud.notifications.OPENED").PutExtra("pending_intent", pendingIntent);
+            var redirect = new Intent(context, typeof(NotificationOpenActivity)).PutExtra("pending_intent", pendingIntent);
             return PendingIntent.GetActivity(context, pendingIntent.RequestCode, redirect, pendingIntent.Flags);
         }
     }
