@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using System.Threading.Tasks;
 using Ace.Core.Notifications;
 using Android.App;
 using Android.Content;
@@ -215,12 +214,12 @@ namespace ElvaLor.Tests
         public void BiometricPromptErrorsGiveTheirFailureType(int errorCode, BiometricAuthenticationFailureTypeEnum expected)
         {
             DroidStart.Run();
-            var failure = new TaskCompletionSource<BiometricAuthenticationFailureTypeEnum>();
-            Service<IBiometricAuthenticationPerformer>().PerformAuthenticationWithBiometrics(() => { }, f => failure.SetResult(f));
+            BiometricAuthenticationFailureTypeEnum? failure = null;
+            Service<IBiometricAuthenticationPerformer>().PerformAuthenticationWithBiometrics(() => { }, f => failure = f);
             AndroidDevice.RunUntilIdle();
             Assert.Single(AndroidDevice.BiometricPrompts).Callback.OnAuthenticationError(errorCode, null);
-            Assert.True(failure.Task.Wait(10000));
-            Assert.Equal(expected, failure.Task.Result);
+            RunUntil(() => failure != null);
+            Assert.Equal(expected, failure);
         }
 
         [Fact]
