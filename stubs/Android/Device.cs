@@ -97,6 +97,7 @@ namespace Android.StandIn
             MarketingCloud = null;
             Com.Salesforce.Marketingcloud.Sfmcsdk.SFMCSdk.Reset();
             Xamarin.Essentials.Platform.Reset();
+            AndroidX.Lifecycle.ProcessLifecycleOwner.Reset();
             DeleteDataDirectory();
 
             mainThreadId = Environment.CurrentManagedThreadId;
@@ -190,6 +191,7 @@ namespace Android.StandIn
             {
                 CurrentActivity = activity;
                 activity.ContentView?.DispatchAttachedToWindow();
+                MoveToForeground();
             }
         }
     }
