@@ -10,6 +10,7 @@ namespace ElvaLor.Client.Launcher.Droid {
     ///  Changes to this file may cause incorrect behavior and will be lost if
     ///  the code is regenerated.
     /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.0.99")]
     public partial class Resource {
         
         public partial class Color {
