@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
 using Ace;
 using Ace.ActionsIntents.Actions;
 using ElvaLor.Client.Model.Messaging;
-using ElvaLor.Client.Native.Messaging;
 
 namespace ElvaLor.Client.Services.Messaging
 {
@@ -11,14 +9,12 @@ namespace ElvaLor.Client.Services.Messaging
     /// When the hosted app closes a game's embedded content, stops the local server of the game
     /// that the content key names.
     /// </summary>
-    public class EmbeddedContentClosedMessageProcessingActionService : AbstractMessageProcessingActionService<EmbeddedContentClosedMessageModel>
+    public class EmbeddedContentClosedMessageProcessingActionService : ActionPerformingMessageProcessingActionService<EmbeddedContentClosedMessageModel>
     {
-        readonly IActionPerformer actionPerformer;
 
         public EmbeddedContentClosedMessageProcessingActionService(IObjectSerialiser objectSerialiser, IActionPerformer actionPerformer)
-            : base(objectSerialiser)
+            : base(objectSerialiser, actionPerformer)
         {
-            this.actionPerformer = actionPerformer;
         }
 
         protected override void ProcessMessage()
@@ -30,13 +26,10 @@ namespace ElvaLor.Client.Services.Messaging
                 return;
             }
 
-            var stop = new ActionModel(ActivatorConfigurator.StopLocalGameServerActionName, new Dictionary<string, object>
+            PerformAction(ActivatorConfigurator.StopLocalGameServerActionName, new Dictionary<string, object>
             {
                 [ActivatorConfigurator.GameCNameAttributeName] = contentKey
-            });
-            stop.SuccessAction = _ => SendSuccessResponse(null);
-            stop.ErrorAction = a => SendErrorResponse(Convert.ToInt32(a.GetProperty(ActivatorConfigurator.PropertyNameOutputErrorCode) ?? 1104), (string)a.GetProperty(ActivatorConfigurator.PropertyNameOutputErrorMessage));
-            actionPerformer.PerformAction(stop);
+            }, 1104);
         }
     }
 }

@@ -4,7 +4,6 @@ using Ace.ActionsIntents.Actions;
 using Ace.Core.Notifications;
 using ElvaLor.Client.Model;
 using ElvaLor.Client.Model.Messaging;
-using ElvaLor.Client.Native.Messaging;
 
 namespace ElvaLor.Client.Services.Messaging
 {
@@ -12,18 +11,16 @@ namespace ElvaLor.Client.Services.Messaging
     /// Installs a bundle: keeps its games' view data, retrieves the bundle and, when asked, sends
     /// the download progress to the hosted app. An installed bundle answers at once.
     /// </summary>
-    public class InstallOnDemandResourceBundleMessageProcessingActionService : AbstractMessageProcessingActionService<InstallOnDemandResourceBundleRequestMessageModel>
+    public class InstallOnDemandResourceBundleMessageProcessingActionService : ActionPerformingMessageProcessingActionService<InstallOnDemandResourceBundleRequestMessageModel>
     {
         readonly IResourceBundleProvider bundleProvider;
         readonly IBundledGameViewDataStore viewDataStore;
-        readonly IActionPerformer actionPerformer;
 
         public InstallOnDemandResourceBundleMessageProcessingActionService(IObjectSerialiser objectSerialiser, IResourceBundleProvider bundleProvider, IBundledGameViewDataStore viewDataStore, IActionPerformer actionPerformer)
-            : base(objectSerialiser)
+            : base(objectSerialiser, actionPerformer)
         {
             this.bundleProvider = bundleProvider;
             this.viewDataStore = viewDataStore;
-            this.actionPerformer = actionPerformer;
         }
 
         protected override void SetNotificationMap()
@@ -53,14 +50,11 @@ namespace ElvaLor.Client.Services.Messaging
                 viewDataStore.SetBundledGameData(viewData);
             }
 
-            var retrieve = new ActionModel(ActivatorConfigurator.RetrieveOnDemandResourceBundleActionName, new Dictionary<string, object>
+            PerformAction(ActivatorConfigurator.RetrieveOnDemandResourceBundleActionName, new Dictionary<string, object>
             {
                 [ActivatorConfigurator.PropertyNameInputBundleName] = bundle.BundleName,
                 [ActivatorConfigurator.PropertyNameInputIsProgressReportRequested] = RequestBody.IsProgressReportRequested
-            });
-            retrieve.SuccessAction = _ => SendSuccessResponse(null);
-            retrieve.ErrorAction = a => SendErrorResponse(System.Convert.ToInt32(a.GetProperty(ActivatorConfigurator.PropertyNameOutputErrorCode) ?? 1102), (string)a.GetProperty(ActivatorConfigurator.PropertyNameOutputErrorMessage));
-            actionPerformer.PerformAction(retrieve);
+            }, 1102);
         }
 
         void DownloadProgressChanged_NotificationHandler(INotification notification)
@@ -71,7 +65,7 @@ namespace ElvaLor.Client.Services.Messaging
                 return;
             }
 
-            actionPerformer.PerformAction(new ActionModel(ActivatorConfigurator.SendBundleInstallProgressChangedActionName, new Dictionary<string, object>
+            ActionPerformer.PerformAction(new ActionModel(ActivatorConfigurator.SendBundleInstallProgressChangedActionName, new Dictionary<string, object>
             {
                 [ActivatorConfigurator.PropertyNameInputBundleName] = notification.Type,
                 [ActivatorConfigurator.PropertyNameInputProgressInPercentages] = notification.Body

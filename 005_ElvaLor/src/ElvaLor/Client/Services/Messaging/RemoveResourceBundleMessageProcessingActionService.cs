@@ -1,38 +1,33 @@
-using System;
 using System.Collections.Generic;
 using Ace;
 using Ace.ActionsIntents.Actions;
 using ElvaLor.Client.Model;
 using ElvaLor.Client.Model.Messaging;
-using ElvaLor.Client.Native.Messaging;
 
 namespace ElvaLor.Client.Services.Messaging
 {
     /// <summary>
     /// Removes a bundle's saved content and the view data of the games it holds.
     /// </summary>
-    public class RemoveResourceBundleMessageProcessingActionService : AbstractMessageProcessingActionService<RemoveResourceBundleRequestMessageModel>
+    public class RemoveResourceBundleMessageProcessingActionService : ActionPerformingMessageProcessingActionService<RemoveResourceBundleRequestMessageModel>
     {
         readonly ILocalGamesProvider gameStore;
         readonly IBundledGameViewDataStore viewDataStore;
-        readonly IActionPerformer actionPerformer;
 
         public RemoveResourceBundleMessageProcessingActionService(IObjectSerialiser objectSerialiser, ILocalGamesProvider gamesProvider, IBundledGameViewDataStore viewDataStore, IActionPerformer actionPerformer)
-            : base(objectSerialiser)
+            : base(objectSerialiser, actionPerformer)
         {
             gameStore = gamesProvider;
             this.viewDataStore = viewDataStore;
-            this.actionPerformer = actionPerformer;
         }
 
         protected override void ProcessMessage()
         {
             var bundleName = RequestBody?.BundleName;
-            var remove = new ActionModel(ActivatorConfigurator.RemoveOnDemandResourceBundleActionName, new Dictionary<string, object>
+            PerformAction(ActivatorConfigurator.RemoveOnDemandResourceBundleActionName, new Dictionary<string, object>
             {
                 [ActivatorConfigurator.PropertyNameInputBundleName] = bundleName
-            });
-            remove.SuccessAction = _ =>
+            }, 1101, _ =>
             {
                 foreach (var game in gameStore.GetAllGames())
                 {
@@ -43,9 +38,7 @@ namespace ElvaLor.Client.Services.Messaging
                 }
 
                 SendSuccessResponse(null);
-            };
-            remove.ErrorAction = a => SendErrorResponse(Convert.ToInt32(a.GetProperty(ActivatorConfigurator.PropertyNameOutputErrorCode) ?? 1101), (string)a.GetProperty(ActivatorConfigurator.PropertyNameOutputErrorMessage));
-            actionPerformer.PerformAction(remove);
+            });
         }
     }
 }
