@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using ElvaLor.Client.Serving;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
+using Microsoft.Extensions.FileProviders.Physical;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -36,13 +37,16 @@ namespace ElvaLor.Tests
             var mimeTypes = host.Services.GetRequiredService<IMimeTypeMap>();
             var names = new[] { "index.html", "app.js", "site.css", "logo.png" };
             Assert.Equal(4, names.Select(n => mimeTypes.GetMimeType(Path.GetExtension(n))).Distinct().Count());
+            var written = new DateTimeOffset(2026, 3, 1, 11, 53, 20, TimeSpan.Zero);
             foreach (var name in names)
             {
                 var bytes = new byte[] { 137, 80, 78, 71, (byte)name[0] };
                 File.WriteAllBytes(Path.Combine(folder, name), bytes);
+                File.SetLastWriteTimeUtc(Path.Combine(folder, name), written.UtcDateTime);
                 var response = await Get("/" + name);
                 Assert.Equal(bytes, await response.Content.ReadAsByteArrayAsync());
                 Assert.StartsWith(mimeTypes.GetMimeType(Path.GetExtension(name)), response.Content.Headers.ContentType.ToString());
+                Assert.Equal(written, response.Content.Headers.LastModified);
             }
 
             Assert.Equal(HttpStatusCode.NotFound, (await Get("/missing.html")).StatusCode);
@@ -123,7 +127,7 @@ namespace ElvaLor.Tests
             free.Start();
             port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            var settings = new WebServerSettings { FileProvider = new PhysicalFileProvider(folder), Port = port };
+            var settings = new WebServerSettings { FileProvider = new EastOfUtcFileProvider(folder), Port = port };
             foreach (var module in modules)
             {
                 settings.HttpModules.Add(module);
@@ -162,6 +166,27 @@ namespace ElvaLor.Tests
         }
 
         private string Text(string getter) => (string)host.Services.GetRequiredService<IWebServer>().GetType().Assembly.GetType("Resources.StringTable").GetMethod(getter).Invoke(null, null);
+
+        /// <summary>The folder's files with their write times at +02:00, as a zip's entries carry them east of UTC.</summary>
+        private sealed class EastOfUtcFileProvider : PhysicalFileProvider, IFileProvider
+        {
+            public EastOfUtcFileProvider(string root)
+                : base(root)
+            {
+            }
+
+            IFileInfo IFileProvider.GetFileInfo(string subpath) => new EastOfUtcFileInfo(new FileInfo(Path.Combine(Root, subpath.TrimStart('/'))));
+        }
+
+        private sealed class EastOfUtcFileInfo : PhysicalFileInfo, IFileInfo
+        {
+            public EastOfUtcFileInfo(FileInfo info)
+                : base(info)
+            {
+            }
+
+            DateTimeOffset IFileInfo.LastModified => LastModified.ToOffset(TimeSpan.FromHours(2));
+        }
 
         private sealed class Module : IHttpModule
         {

@@ -30,8 +30,7 @@ namespace CeenBridge
 
         public Task<System.DateTime> GetLastFileWriteTimeUtcAsync(string path)
         {
-            // Takes the offset's clock time as is, not converted to UTC.
-            return Task.FromResult(this.fs.GetFileInfo(path).LastModified.DateTime);
+            return Task.FromResult(this.fs.GetFileInfo(path).LastModified.UtcDateTime);
         }
 
         public Task<string> GetMimeTypePathAsync(string path)
