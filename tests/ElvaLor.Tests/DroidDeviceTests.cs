@@ -207,9 +207,9 @@ namespace ElvaLor.Tests
         }
 
         [Theory]
-        [InlineData(BiometricPrompt.ErrorUserCanceled, BiometricAuthenticationFailureTypeEnum.LOG_IN_NORMALLY)]
-        [InlineData(BiometricPrompt.ErrorLockoutPermanent, BiometricAuthenticationFailureTypeEnum.USER_CANCELLED)]
-        [InlineData(BiometricPrompt.ErrorHwNotPresent, BiometricAuthenticationFailureTypeEnum.BIOMETRIC_LOCKED)]
+        [InlineData(BiometricPrompt.ErrorUserCanceled, BiometricAuthenticationFailureTypeEnum.USER_CANCELLED)]
+        [InlineData(BiometricPrompt.ErrorLockoutPermanent, BiometricAuthenticationFailureTypeEnum.BIOMETRIC_LOCKED)]
+        [InlineData(BiometricPrompt.ErrorHwNotPresent, BiometricAuthenticationFailureTypeEnum.LOG_IN_NORMALLY)]
         [InlineData(7, BiometricAuthenticationFailureTypeEnum.UNKNOWN_ERROR)]
         public void BiometricPromptErrorsGiveTheirFailureType(int errorCode, BiometricAuthenticationFailureTypeEnum expected)
         {

@@ -24,13 +24,13 @@ namespace ElvaLor.Client.Launcher.Droid.Biometrics
             switch (errorCode)
             {
                 case BiometricPrompt.ErrorUserCanceled:
-                    failureType = BiometricAuthenticationFailureTypeEnum.LOG_IN_NORMALLY;
-                    break;
-                case BiometricPrompt.ErrorLockoutPermanent:
                     failureType = BiometricAuthenticationFailureTypeEnum.USER_CANCELLED;
                     break;
-                case BiometricPrompt.ErrorHwNotPresent:
+                case BiometricPrompt.ErrorLockoutPermanent:
                     failureType = BiometricAuthenticationFailureTypeEnum.BIOMETRIC_LOCKED;
+                    break;
+                case BiometricPrompt.ErrorHwNotPresent:
+                    failureType = BiometricAuthenticationFailureTypeEnum.LOG_IN_NORMALLY;
                     break;
             }
             
