@@ -47,6 +47,14 @@ namespace Java.Lang
         }
     }
 
+    public class IllegalStateException : Exception
+    {
+        public IllegalStateException(string message)
+            : base(message)
+        {
+        }
+    }
+
     public interface ICharSequence
     {
     }

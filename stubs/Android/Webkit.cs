@@ -318,9 +318,12 @@ namespace Android.Webkit
 
         public string[] GetResources() => resources;
 
-        public void Grant(string[] granted) => Answer = granted;
+        public void Grant(string[] granted) => Answer = Open(granted);
 
-        public void Deny() => Answer = new string[0];
+        public void Deny() => Answer = Open(new string[0]);
+
+        /// <summary>A request takes one answer: a second Grant or Deny throws, as on a device.</summary>
+        string[] Open(string[] answer) => Answer == null ? answer : throw new Java.Lang.IllegalStateException("The permission request is already answered.");
     }
 
     public static class GeolocationPermissions

@@ -125,8 +125,14 @@ namespace ElvaLor.Tests
             User(() => AndroidDevice.AnswerPermissionRequest(dialogs.Last()));
             Assert.Empty(denied.Answer);
 
+            AndroidDevice.GrantedPermissions.Clear();
+            var refused = Page.RequestPermission(PermissionRequest.ResourceVideoCapture, PermissionRequest.ResourceAudioCapture);
+            User(() => AndroidDevice.AnswerPermissionRequest(dialogs[3]));
+            User(() => AndroidDevice.AnswerPermissionRequest(dialogs[4]));
+            Assert.Empty(refused.Answer);
+
             Assert.Empty(Page.RequestPermission("android.webkit.resource.PROTECTED_MEDIA_ID").Answer);
-            Assert.Equal(3, dialogs.Count);
+            Assert.Equal(5, dialogs.Count);
         }
 
         [Fact]

@@ -92,6 +92,12 @@ namespace ElvaLor.Client.Launcher.Droid.Brokers
 
         void Deny() 
         {
+            // The request is answered once: after a denial or a full grant the set is empty.
+            if (resourcesRequested.Count == 0)
+            {
+                return;
+            }
+
             resourcesRequested.Clear();
             permissionRequest.Deny();
         }
