@@ -34,5 +34,19 @@ namespace ElvaLor.Client.Launcher.Droid
         {
             Device.BeginInvokeOnMainThread(() => hybridWebView.Url = uri.AbsoluteUri);
         }
+
+        /// <summary>
+        /// Goes back in the hosted web client's history; false when it has none.
+        /// </summary>
+        public bool GoBack()
+        {
+            if (!hybridWebView.CanGoBack())
+            {
+                return false;
+            }
+
+            hybridWebView.GoBack();
+            return true;
+        }
     }
 }

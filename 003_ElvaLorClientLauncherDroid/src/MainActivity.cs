@@ -37,9 +37,10 @@ namespace ElvaLor.Client.Launcher.Droid
 {
     /// <summary>
     /// The launcher's screen: starts the Ace application with the launcher's services, then shows
-    /// App, whose page holds the hosted web client.
+    /// App, whose page holds the hosted web client. Single-task: a link or push tap while it runs
+    /// reaches this screen through OnNewIntent, so one screen and one Ace application serve the run.
     /// </summary>
-    [Activity(Theme = "@style/ElvaLorTheme", Name = "main.MainActivity")]
+    [Activity(Theme = "@style/ElvaLorTheme", Name = "main.MainActivity", LaunchMode = LaunchMode.SingleTask)]
     public class MainActivity : FormsAppCompatActivity, IWebViewPermissionHandler, IWebViewFileSelectionHandler
     {
         private const string APP_INFO_PATH = "AppInfo.json";
@@ -71,6 +72,23 @@ namespace ElvaLor.Client.Launcher.Droid
             HandleDeeplink(Intent);
         }
 
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            HandleDeeplink(intent);
+        }
+
+        /// <summary>
+        /// Back goes back in the web client's history while it has one; else the screen closes.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (!((App)Xamarin.Forms.Application.Current).GoBack())
+            {
+                base.OnBackPressed();
+            }
+        }
+
         /// <summary>
         /// The process lifecycle outlives this screen: the observer of an earlier screen's Ace
         /// application is replaced by this one's.
@@ -88,8 +106,8 @@ namespace ElvaLor.Client.Launcher.Droid
         }
 
         /// <summary>
-        /// The link the screen was started with: a tapped push notification's URL, or a VIEW
-        /// intent's data.
+        /// The link the screen was started or brought back with: a tapped push notification's URL,
+        /// or a VIEW intent's data.
         /// </summary>
         private static void HandleDeeplink(Intent intent)
         {

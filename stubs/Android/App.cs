@@ -25,6 +25,7 @@ namespace Android.App
         public bool MainLauncher { get; set; }
         public bool NoHistory { get; set; }
         public bool Exported { get; set; }
+        public LaunchMode LaunchMode { get; set; }
     }
 
     public enum Result
@@ -78,6 +79,18 @@ namespace Android.App
         protected virtual void OnResume()
         {
         }
+
+        /// <summary>Back, as the activity takes it by default: it finishes.</summary>
+        public virtual void OnBackPressed()
+        {
+            Finish();
+        }
+
+        protected virtual void OnNewIntent(Intent intent)
+        {
+        }
+
+        internal void NewIntent(Intent intent) => OnNewIntent(intent);
 
         internal void Create()
         {
@@ -279,6 +292,11 @@ namespace Android.Content
 
 namespace Android.Content.PM
 {
+    public enum LaunchMode
+    {
+        SingleTask = 2
+    }
+
     public enum Permission
     {
         Denied = -1,

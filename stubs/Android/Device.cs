@@ -128,6 +128,23 @@ namespace Android.StandIn
             StartActivity(intent);
         }
 
+        /// <summary>
+        /// The user presses Back: the shown activity takes it; once it finishes, the activity under
+        /// it shows, or with none left the user has left the app.
+        /// </summary>
+        public static void PressBack()
+        {
+            CurrentActivity.OnBackPressed();
+            if (CurrentActivity.IsFinishing)
+            {
+                CurrentActivity = Activities.LastOrDefault(a => !a.IsFinishing);
+                if (CurrentActivity == null)
+                {
+                    MoveToBackground();
+                }
+            }
+        }
+
         /// <summary>Queues an action on the main thread.</summary>
         public static void Post(Action action)
         {
@@ -181,6 +198,19 @@ namespace Android.StandIn
             if (theme != null && !styles.Contains(theme.Replace("@style/", "")))
             {
                 throw new InvalidOperationException("Resources$NotFoundException: " + theme);
+            }
+
+            // A running single-task activity comes to the front instead: those above it finish and it takes the intent.
+            var running = intent.ActivityType.GetCustomAttribute<ActivityAttribute>()?.LaunchMode == LaunchMode.SingleTask
+                ? Activities.LastOrDefault(a => a.GetType() == intent.ActivityType && !a.IsFinishing)
+                : null;
+            if (running != null)
+            {
+                Activities.Skip(Activities.IndexOf(running) + 1).ToList().ForEach(a => a.Finish());
+                running.NewIntent(intent);
+                CurrentActivity = running;
+                MoveToForeground();
+                return;
             }
 
             var activity = (Activity)Activator.CreateInstance(intent.ActivityType);

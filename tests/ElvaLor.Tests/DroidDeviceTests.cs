@@ -94,9 +94,11 @@ namespace ElvaLor.Tests
         public void LinkTheScreenIsStartedWithOpensInTheWebClientAndIsTracked()
         {
             DroidStart.Run();
+            var (main, services) = (AndroidDevice.CurrentActivity, AceApplication.Services);
             Application.Context.StartActivity(new Intent(Application.Context, typeof(MainActivity)).SetAction(Intent.ActionView).SetData(Android.Net.Uri.Parse(Link)));
             RunUntil(() => AndroidDevice.WebViews.Last().LoadedUrls.Contains(Link));
-            var webView = AndroidDevice.WebViews.Last();
+            var webView = Assert.Single(AndroidDevice.WebViews);
+            Assert.Equal((main, services), (AndroidDevice.CurrentActivity, AceApplication.Services));
 
             var sent = Notifications();
             var broker = Service<IDeeplinkBroker>();
@@ -114,6 +116,7 @@ namespace ElvaLor.Tests
         public void TappedPushOpensItsUrlThroughTheSdksOpenTracking()
         {
             DroidStart.Run();
+            var (main, services) = (AndroidDevice.CurrentActivity, AceApplication.Services);
             var other = AndroidDevice.ReceivePushNotification("http://localhost:8080/other");
             var tap = AndroidDevice.ReceivePushNotification(Link);
             Assert.NotEqual(other.RequestCode, tap.RequestCode);
@@ -125,6 +128,9 @@ namespace ElvaLor.Tests
             Assert.Equal(new[] { typeof(NotificationOpenActivity), typeof(MainActivity) }, started.Select(i => i.ActivityType));
             Assert.Equal(Link, started[1].GetStringExtra(SalesforcePushNotificationValueObject.DEEP_LINK_URL));
             Assert.Equal(PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Mutable, tap.Flags);
+            Assert.Single(AndroidDevice.WebViews);
+            Assert.Equal((main, services), (AndroidDevice.CurrentActivity, AceApplication.Services));
+            Assert.True(AndroidDevice.Activities.OfType<NotificationOpenActivity>().Single().IsFinishing);
         }
 
         [Fact]

@@ -83,8 +83,13 @@ namespace ElvaLor.Tests
             User(() => component.Url = first + "games");
             Assert.Equal(first + "games", Page.LoadedUrls.Last());
             Assert.True(component.CanGoBack());
-            User(component.GoBack);
+            var main = Main;
+            User(AndroidDevice.PressBack);
             Assert.False(component.CanGoBack());
+            Assert.False(main.IsFinishing);
+            User(AndroidDevice.PressBack);
+            Assert.True(main.IsFinishing);
+            Assert.Null(AndroidDevice.CurrentActivity);
 
             reloading = 0;
             User(component.ReloadHostedApplication);
