@@ -72,6 +72,7 @@ namespace ElvaLor.Tests
                 response.SetStatusCode(201);
                 response.SetHeader("X-Test", request.Query["q"]);
                 response.SetCookie(new Cookie("sid", "42", "/"));
+                response.SetCookie(new Cookie("keep", "1", "/") { Expires = new DateTime(2030, 1, 1, 0, 0, 0, DateTimeKind.Utc) });
                 response.SetJsonBody("{\"ok\":true}");
                 return true;
             }));
@@ -79,7 +80,10 @@ namespace ElvaLor.Tests
             var answer = await Get("/api?q=7");
             Assert.Equal(HttpStatusCode.Created, answer.StatusCode);
             Assert.Equal("7", answer.Headers.GetValues("X-Test").Single());
-            Assert.StartsWith("sid=42", answer.Headers.GetValues("Set-Cookie").Single());
+            var cookies = answer.Headers.GetValues("Set-Cookie").ToList();
+            Assert.StartsWith("sid=42", cookies[0]);
+            Assert.DoesNotContain("expires", cookies[0], StringComparison.OrdinalIgnoreCase);
+            Assert.Contains("Expires=Tue, 01 Jan 2030", cookies[1]);
             Assert.True((bool)JObject.Parse(await answer.Content.ReadAsStringAsync())["ok"]);
             Assert.Equal("/page.html", (await Get("/go")).Headers.Location.OriginalString);
             Assert.Equal("file", await (await Get("/page.html")).Content.ReadAsStringAsync());

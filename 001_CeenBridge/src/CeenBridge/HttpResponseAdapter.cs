@@ -33,9 +33,10 @@ namespace CeenBridge
         public void SetHeader(string name, string value) => _response.AddHeader(name, value);
 
         /// <summary>
-        /// Expiry comes from the cookie; the -1 argument is passed as given for every cookie.
+        /// Expiry comes from the cookie, and a cookie without one (its minimum date) is sent as a
+        /// session cookie; the -1 argument is passed as given for every cookie.
         /// </summary>
-        public void SetCookie(System.Net.Cookie cookie) => _response.AddCookie(cookie.Name, cookie.Value, cookie.Path, cookie.Domain, cookie.Expires, -1L, cookie.Secure, cookie.HttpOnly);
+        public void SetCookie(System.Net.Cookie cookie) => _response.AddCookie(cookie.Name, cookie.Value, cookie.Path, cookie.Domain, cookie.Expires == DateTime.MinValue ? null : cookie.Expires, -1L, cookie.Secure, cookie.HttpOnly);
 
         /// <summary>
         /// Casts without checking, so any integer is accepted as a status code.
