@@ -95,6 +95,10 @@ namespace ElvaLor.Tests
             User(component.ReloadHostedApplication);
             Assert.Equal(new[] { first, first + "games", first + "games" }, Page.LoadedUrls);
             Assert.Equal(1, reloading);
+
+            User(() => component.Url = null);
+            User(component.ReloadHostedApplication);
+            Assert.Equal(3, Page.LoadedUrls.Count);
         }
 
         [Fact]

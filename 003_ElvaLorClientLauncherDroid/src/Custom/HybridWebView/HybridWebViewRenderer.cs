@@ -240,18 +240,17 @@ namespace ElvaLor.Client.Launcher.Droid.Custom.HybridWebView
         {
             if (eventArgs.PropertyName == "Url")
             {
-                // Only the Url property triggers a reload; a null Url makes LoadUrl throw inside
-                // the posted action.
+                // Only the Url property triggers a reload; a null Url loads nothing.
                 Control.Post(() => LoadUrl(Element.Url));
             }
         }
         
         void LoadUrl(string url)
         {
-            // LoadUrl refuses a null url rather than passing it to the web view.
+            // A null url is not passed to the web view, which keeps its page.
             if (url == null)
             {
-                throw new ArgumentNullException();
+                return;
             }
 
             Control.LoadUrl(url);
