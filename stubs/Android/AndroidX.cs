@@ -98,6 +98,7 @@ namespace AndroidX.Biometric
         public const int ErrorLockoutPermanent = 9;
         public const int ErrorUserCanceled = 10;
         public const int ErrorHwNotPresent = 12;
+        public const int ErrorNegativeButton = 13;
 
         public BiometricPrompt(AndroidX.Fragment.App.FragmentActivity activity, Java.Util.Concurrent.IExecutor executor, AuthenticationCallback callback)
         {

@@ -215,6 +215,7 @@ namespace ElvaLor.Tests
         [Theory]
         [InlineData(BiometricPrompt.ErrorUserCanceled, BiometricAuthenticationFailureTypeEnum.USER_CANCELLED)]
         [InlineData(BiometricPrompt.ErrorLockoutPermanent, BiometricAuthenticationFailureTypeEnum.BIOMETRIC_LOCKED)]
+        [InlineData(BiometricPrompt.ErrorNegativeButton, BiometricAuthenticationFailureTypeEnum.LOG_IN_NORMALLY)]
         [InlineData(BiometricPrompt.ErrorHwNotPresent, BiometricAuthenticationFailureTypeEnum.LOG_IN_NORMALLY)]
         [InlineData(7, BiometricAuthenticationFailureTypeEnum.UNKNOWN_ERROR)]
         public void BiometricPromptErrorsGiveTheirFailureType(int errorCode, BiometricAuthenticationFailureTypeEnum expected)

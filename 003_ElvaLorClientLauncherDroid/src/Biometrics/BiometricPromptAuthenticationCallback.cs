@@ -29,6 +29,7 @@ namespace ElvaLor.Client.Launcher.Droid.Biometrics
                 case BiometricPrompt.ErrorLockoutPermanent:
                     failureType = BiometricAuthenticationFailureTypeEnum.BIOMETRIC_LOCKED;
                     break;
+                case BiometricPrompt.ErrorNegativeButton:
                 case BiometricPrompt.ErrorHwNotPresent:
                     failureType = BiometricAuthenticationFailureTypeEnum.LOG_IN_NORMALLY;
                     break;
