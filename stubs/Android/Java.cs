@@ -110,16 +110,26 @@ namespace Java.Util.Concurrent
         void Execute(Java.Lang.IRunnable command);
     }
 
+    public interface IExecutorService : IExecutor
+    {
+        void Shutdown();
+    }
+
     public static class Executors
     {
-        public static IExecutor NewSingleThreadExecutor() => new ThreadExecutor();
+        public static IExecutorService NewSingleThreadExecutor() => new ThreadExecutor();
 
-        /// <summary>Runs each command on its own background thread.</summary>
-        class ThreadExecutor : Java.Lang.Object, IExecutor
+        /// <summary>Runs each command on its own background thread, which ends with the command.</summary>
+        class ThreadExecutor : Java.Lang.Object, IExecutorService
         {
             public void Execute(Java.Lang.IRunnable command)
             {
                 new Thread(command.Run) { IsBackground = true }.Start();
+            }
+
+            /// <summary>Nothing is left to stop: each command's thread ends when the command does.</summary>
+            public void Shutdown()
+            {
             }
         }
     }

@@ -37,8 +37,10 @@ namespace ElvaLor.Client.Launcher.Droid.Brokers
                 ((App)xamarinApplicationProvider.Current).AppLinkRequest(uri);
             });
             // A new single-thread executor is made for each deep link, and the app-link request
-            // runs off the calling thread.
-            Java.Util.Concurrent.Executors.NewSingleThreadExecutor().Execute(runnable);
+            // runs off the calling thread; it is shut down once that request has run.
+            var executor = Java.Util.Concurrent.Executors.NewSingleThreadExecutor();
+            executor.Execute(runnable);
+            executor.Shutdown();
             
             // Analytics are sent with the raw URL right away, without waiting for the navigation
             // to finish.
