@@ -29,9 +29,9 @@ namespace ElvaLor.Client.RateMyApp.Messaging
                 return;
             }
             
-            // Only InApp is handled. Any other method gets error 1113 with the method value
-            // formatted into the message.
-            switch( RequestBody.Method)
+            // Only InApp is handled. Any other method, or a body that is not a rating request, gets
+            // error 1113 with the method value formatted into the message.
+            switch( RequestBody?.Method)
             {
                 // Displays the native in app rate prompt
                 case RateMyAppMethodEnum.InApp:
