@@ -155,7 +155,7 @@ namespace ElvaLor.Tests
             var failed = host.Run(Gesture("Send"));
             Assert.Equal("error", (string)Line(failed, "action", Rma(22))["result"]);
             var intent = Line(failed, "intent", Token.LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_MODAL_INTENT);
-            Assert.False((bool)intent["properties"][Token.LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_INTENT_PROPERTY_FORCE_RESUME_UI_KEY]);
+            Assert.True((bool)intent["properties"][Token.LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_INTENT_PROPERTY_FORCE_RESUME_UI_KEY]);
             Assert.Null(failed.FirstOrDefault(l => l["modal"] != null && (bool)l["shown"]));
             Assert.Equal("success", (string)Line(failed, "action", Token.SHOW_RMA_FEEDBACK_ACTION_NAME)["result"]);
 
@@ -188,7 +188,7 @@ namespace ElvaLor.Tests
             host.Run(new JObject { ["widget"] = Token.TYPE_RMA_WIDGET_CONFIGURATION }.ToString());
             var rate = host.Run(Gesture("ChooseRateApp"));
             Assert.Single(rate, l => (string)l["notification"] == Token.TRACK_RMA_IN_PLAYER_SELECTION_TIMESTAMP);
-            Assert.Equal(Token.RMA_GOOGLE_ANALYTICS_METHOD_IN_APP_KEY, (string)Line(rate, "notification", Token.TRACK_RMA_METHOD)["body"]);
+            Assert.Equal(Token.RMA_GOOGLE_ANALYTICS_METHOD_IN_APP_VALUE, (string)Line(rate, "notification", Token.TRACK_RMA_METHOD)["body"]);
             Assert.Equal("undeclared action", (string)Line(rate, "action", Token.REQUEST_RATE_MY_APP_ACTION_NAME)["reason"]);
             Assert.Equal((int)RateMyAppPlayerSelectionEnum.Yes, (int)Line(rate, "notification", Token.TRACK_RMA_PLAYER_SELECTION)["body"]);
 

@@ -173,8 +173,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         }
 
         /// <summary>
-        /// The force-resume flag is created true and then set to false before the intent is
-        /// performed, so false is the value sent.
+        /// The force-resume flag is sent true, so the error modal resumes the UI.
         /// </summary>
         private void OnSendActionFailed(ActionModel actionModel) {
             IIntentModel intent = IntentModel.CreateIntentWithProperties(
@@ -184,7 +183,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
                 }
             );
 
-            intent.Properties[Token.LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_INTENT_PROPERTY_FORCE_RESUME_UI_KEY] = false;
+            intent.Properties[Token.LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_INTENT_PROPERTY_FORCE_RESUME_UI_KEY] = true;
             intentPerformer.PerformIntent(intent);
         }
 

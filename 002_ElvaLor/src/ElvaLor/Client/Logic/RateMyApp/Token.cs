@@ -62,7 +62,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         public const string LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_INTENT_PROPERTY_FORCE_RESUME_UI_KEY = "ForceResumeUI";
 
         // Analytics values and trigger reasons.
-        public const string RMA_GOOGLE_ANALYTICS_METHOD_IN_APP_KEY = RateMyAppGoogleAnalyticsValueObject.LABEL_RATE_MY_APP_METHOD_IN_APP;
+        public const string RMA_GOOGLE_ANALYTICS_METHOD_IN_APP_VALUE = RateMyAppGoogleAnalyticsValueObject.LABEL_RATE_MY_APP_METHOD_IN_APP;
         public const string RMA_GOOGLE_ANALYTICS_PLAYER_SELECTION_YES_VALUE = RateMyAppGoogleAnalyticsValueObject.LABEL_RATE_MY_APP_PLAYER_SELECTION_YES;
         public const string RMA_GOOGLE_ANALYTICS_PLAYER_SELECTION_NO_VALUE = RateMyAppGoogleAnalyticsValueObject.LABEL_RATE_MY_APP_PLAYER_SELECTION_NO;
         public const string RMA_GOOGLE_ANALYTICS_PLAYER_SELECTION_ASK_ME_LATER_VALUE = RateMyAppGoogleAnalyticsValueObject.LABEL_RATE_MY_APP_PLAYER_SELECTION_ASK_ME_LATER;

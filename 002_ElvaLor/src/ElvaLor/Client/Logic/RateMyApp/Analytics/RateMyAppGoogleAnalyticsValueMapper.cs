@@ -25,7 +25,7 @@ namespace ElvaLor.Client.Logic.RateMyApp.Analytics {
         public static string GetMethod(RateMyAppMethodEnum method) {
             switch (method) {
                 case RateMyAppMethodEnum.InApp:
-                    return Token.RMA_GOOGLE_ANALYTICS_METHOD_IN_APP_KEY;
+                    return Token.RMA_GOOGLE_ANALYTICS_METHOD_IN_APP_VALUE;
                 default: return null;
             }
         }
