@@ -37,7 +37,7 @@ namespace ElvaLor.Client.Launcher.Droid.Brokers
                 ((App)xamarinApplicationProvider.Current).AppLinkRequest(uri);
             });
             // A new single-thread executor is made for each deep link, and the app-link request
-            // runs off the calling thread; it is shut down once that request has run.
+            // runs off the calling thread; shutting it down lets that request finish, then its thread ends.
             var executor = Java.Util.Concurrent.Executors.NewSingleThreadExecutor();
             executor.Execute(runnable);
             executor.Shutdown();
