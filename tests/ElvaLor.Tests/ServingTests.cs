@@ -96,11 +96,11 @@ namespace ElvaLor.Tests
             Serve(new Module((request, response) => request.Url == "/fail" ? throw new InvalidOperationException("boom") : false));
             await Get("/ok.html");
             await Get("/fail");
-            var name = Text("GetCachedText5");
+            var name = Text("LoggerName");
             Assert.Contains(await Logged("info"), line => (string)line["name"] == name && ((string)line["message"]).Contains("/ok.html"));
             var error = Assert.Single(await Logged("error"));
             Assert.Equal(name, (string)error["name"]);
-            Assert.StartsWith(Text("GetCachedText6") + "/fail" + Text("GetCachedText7") + "boom", (string)error["message"]);
+            Assert.StartsWith(Text("FailedRequestLogPrefix") + "/fail" + Text("FailedRequestMessageSeparator") + "boom", (string)error["message"]);
         }
 
         [Fact]

@@ -15,9 +15,9 @@ namespace Ace
         public ManifestBuilder(string name, string version, object exports)
         {
             _manifest = new Dictionary<string, object>();
-            _manifest[StringTable.GetCachedText0()] = StringTable.GetCachedText1();
-            _manifest[StringTable.GetCachedText2()] = new LibraryManifestLibraryProperties(name, version);
-            _manifest[StringTable.GetCachedText3()] = exports;
+            _manifest[StringTable.ManifestTypeKey()] = StringTable.ManifestTypeValue();
+            _manifest[StringTable.LibraryPropertiesKey()] = new LibraryManifestLibraryProperties(name, version);
+            _manifest[StringTable.ExportsKey()] = exports;
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace Ace
         {
             // The initialiser entry is only added here, so a manifest read before Build has no
             // initialiser.
-            _manifest[StringTable.GetCachedText4()] = ManifestSections.CreateInitialiser();
+            _manifest[StringTable.InitialiserSectionKey()] = ManifestSections.CreateInitialiser();
             return _manifest;
         }
     }

@@ -16,14 +16,14 @@ namespace CeenBridge
         /// <summary>
         /// Used only to format combined log lines; what it writes to its stream is never read.
         /// </summary>
-        private static readonly CLFLogger _logger = new CLFLogger(new MemoryStream(), true, true);
+        private static readonly CLFLogger _combinedLogFormatter = new CLFLogger(new MemoryStream(), true, true);
         private readonly string _name;
-        private readonly ILogger _logger1;
+        private readonly ILogger _logger;
 
         public CeenLoggerAdapter(string name, ILogger logger)
         {
             _name = name;
-            _logger1 = logger;
+            _logger = logger;
         }
 
         public Task LogRequestCompletedAsync(IHttpContext context, Exception ex, DateTime started, TimeSpan duration)
@@ -32,12 +32,12 @@ namespace CeenBridge
             // combined log line as info.
             if (ex != null)
             {
-                _logger1.Error(StringTable.GetCachedText6() + context.Request.Path + StringTable.GetCachedText7() + ex.Message + StringTable.GetCachedText8() + ex.StackTrace, _name);
+                _logger.Error(StringTable.FailedRequestLogPrefix() + context.Request.Path + StringTable.FailedRequestMessageSeparator() + ex.Message + StringTable.FailedRequestStackTraceSeparator() + ex.StackTrace, _name);
             }
             else
             {
-                var log = _logger.GetCombinedLogLine(context, ex, started, duration);
-                _logger1.Info(log, _name);
+                var log = _combinedLogFormatter.GetCombinedLogLine(context, ex, started, duration);
+                _logger.Info(log, _name);
             }
 
             return Task.CompletedTask;

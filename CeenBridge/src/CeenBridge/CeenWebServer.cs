@@ -29,11 +29,11 @@ namespace CeenBridge
         /// Order matters: the logger first, then modules in list order, then static files as the
         /// fallback when no module handles the request.
         /// </summary>
-        private ServerConfig Get(WebServerSettings settings)
+        private ServerConfig CreateServerConfig(WebServerSettings settings)
         {
             var config = new ServerConfig();
             // Prepend the logger so it handles all request
-            config.AddLogger(new CeenLoggerAdapter(StringTable.GetCachedText5(), _logger));
+            config.AddLogger(new CeenLoggerAdapter(StringTable.LoggerName(), _logger));
 
             foreach (var module in settings.HttpModules)
             {
@@ -50,7 +50,7 @@ namespace CeenBridge
 
         public void Serve(WebServerSettings settings, CancellationToken cancellationToken = default)
         {
-            var config = this.Get(settings);
+            var config = this.CreateServerConfig(settings);
             // A null certificate both leaves SSL unset and makes the listener use plain HTTP.
             config.SSLCertificate = settings.SslCertificate;
             // One request per connection, so each connection closes after its response.

@@ -28,7 +28,7 @@ namespace CeenBridge
 
         public void SetContentLength(long length) => _response.ContentLength = length;
 
-        public void SetContentType(string mineType) => _response.ContentType = mineType;
+        public void SetContentType(string mimeType) => _response.ContentType = mimeType;
 
         public void SetHeader(string name, string value) => _response.AddHeader(name, value);
 

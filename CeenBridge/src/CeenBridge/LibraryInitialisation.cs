@@ -3,13 +3,13 @@ namespace CeenBridge
     using Ace.Core;
     using Ace.Library.Build.CompilerServices.Attributes.Manifest;
     using Microsoft.Extensions.DependencyInjection;
-    using IILibraryContext = Ace.Libraries.ILibraryContext;
+    using ILibraryContext = Ace.Libraries.ILibraryContext;
 
     internal class LibraryInitialiser
     {
         /// <param name="context"></param>
         [Ace.Library.Build.CompilerServices.Attributes.RegisterLibraryInitialiser]
-        public static void Initialise(IILibraryContext context)
+        public static void Initialise(ILibraryContext context)
         {
             // Runs before the activator so its registrations go into the container first; the
             // registrar currently adds nothing.

@@ -34,23 +34,23 @@ namespace Resources
         /// Each getter decodes its slice on first call and caches it; a race only decodes the same
         /// text twice.
         /// </summary>
-        public static string GetCachedText0() => stringCache[0] ?? ReadText(0, 0, 15);
+        public static string ManifestTypeKey() => stringCache[0] ?? ReadText(0, 0, 15);
 
-        public static string GetCachedText1() => stringCache[1] ?? ReadText(1, 15, 6);
+        public static string ManifestTypeValue() => stringCache[1] ?? ReadText(1, 15, 6);
 
-        public static string GetCachedText2() => stringCache[2] ?? ReadText(2, 21, 17);
+        public static string LibraryPropertiesKey() => stringCache[2] ?? ReadText(2, 21, 17);
 
-        public static string GetCachedText3() => stringCache[3] ?? ReadText(3, 38, 3);
+        public static string ExportsKey() => stringCache[3] ?? ReadText(3, 38, 3);
 
-        public static string GetCachedText4() => stringCache[4] ?? ReadText(4, 41, 11);
+        public static string InitialiserSectionKey() => stringCache[4] ?? ReadText(4, 41, 11);
 
-        public static string GetCachedText5() => stringCache[5] ?? ReadText(5, 52, 13);
+        public static string LoggerName() => stringCache[5] ?? ReadText(5, 52, 13);
 
-        public static string GetCachedText6() => stringCache[6] ?? ReadText(6, 65, 26);
+        public static string FailedRequestLogPrefix() => stringCache[6] ?? ReadText(6, 65, 26);
 
-        public static string GetCachedText7() => stringCache[7] ?? ReadText(7, 91, 2);
+        public static string FailedRequestMessageSeparator() => stringCache[7] ?? ReadText(7, 91, 2);
 
-        public static string GetCachedText8() => stringCache[8] ?? ReadText(8, 93, 1);
+        public static string FailedRequestStackTraceSeparator() => stringCache[8] ?? ReadText(8, 93, 1);
 
         /// <summary>
         /// Offset and length count bytes, not characters, and the slices must stay within the 94

@@ -5,7 +5,7 @@ namespace ElvaLor.Client.Serving.Ceen
     using global::Ceen.Httpd.Handler;
 
     /// <summary>
-    /// Empty type; nothing in the shown code refers to it.
+    /// Empty type; nothing refers to it.
     /// </summary>
     public class Preserve
     {
