@@ -25,12 +25,12 @@ namespace LibraryRegistration
         {
             // A single action is configured. It requires no properties, has no validators and adds
             // no defaults.
-            var legacyActionConfigurations = new List<ActionConfiguration>()
+            var actionConfigurations = new List<ActionConfiguration>()
             {
                 BuildDefaultActionConfiguration(),
             };
 
-            return legacyActionConfigurations;
+            return actionConfigurations;
         }
 
         private static ActionConfiguration BuildDefaultActionConfiguration()
