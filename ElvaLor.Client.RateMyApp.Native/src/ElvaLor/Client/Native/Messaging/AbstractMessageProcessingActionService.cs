@@ -15,8 +15,7 @@ namespace ElvaLor.Client.Native.Messaging
                 if (_requestBody == null || _rawRequestBody != base.RequestBody)
                 {
                     _rawRequestBody = base.RequestBody;
-                    var deserialObj = this.ObjectSerialiser.Deserialise(typeof(TBody), base.RequestBody.ToString());
-                    _requestBody = deserialObj as TBody;
+                    _requestBody = this.ObjectSerialiser.Deserialise(typeof(TBody), base.RequestBody.ToString()) as TBody;
                 }
                 return _requestBody;
             }
