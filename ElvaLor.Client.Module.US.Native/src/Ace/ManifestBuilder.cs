@@ -16,9 +16,9 @@ namespace Ace
 		public ManifestBuilder(string name, string version, object exports)
 		{
 			sections = new Dictionary<string, object>();
-			sections[ResourceStrings.GetString0()] = ResourceStrings.GetString1();
-			sections[ResourceStrings.GetString2()] = new Ace.Manifests.LibraryManifestLibraryProperties(name, version);
-			sections[ResourceStrings.GetString3()] = exports;
+			sections[ResourceStrings.ManifestTypeKey()] = ResourceStrings.ManifestTypeValue();
+			sections[ResourceStrings.LibraryPropertiesKey()] = new Ace.Manifests.LibraryManifestLibraryProperties(name, version);
+			sections[ResourceStrings.ExportsKey()] = exports;
 		}
 
 		[ScriptName(PreserveCase = true)]
@@ -26,8 +26,8 @@ namespace Ace
 		{
 			// Build writes into the same dictionary and returns it, so repeated calls overwrite
 			// these two sections rather than adding new ones.
-			sections[ResourceStrings.GetString4()] = InitialiserManifest.CreateInitialiserSection();
-			sections[ResourceStrings.GetString5()] = ActionServicesManifest.CreateActionServices();
+			sections[ResourceStrings.InitialiserSectionKey()] = InitialiserManifest.CreateInitialiserSection();
+			sections[ResourceStrings.ActionServicesSectionKey()] = ActionServicesManifest.CreateActionServices();
 			return sections;
 		}
 	}

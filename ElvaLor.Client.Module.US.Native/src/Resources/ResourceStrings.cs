@@ -37,34 +37,34 @@ namespace Resources
 			return value;
 		}
 
-		public static string GetString0()
+		public static string ManifestTypeKey()
 		{
 			// Each getter's offset equals the previous getter's offset plus its length, e.g. 15 +
 			// 6 = 21.
 			return CachedStrings[0] ?? DecodeString(0, 0, 15);
 		}
 
-		public static string GetString1()
+		public static string ManifestTypeValue()
 		{
 			return CachedStrings[1] ?? DecodeString(1, 15, 6);
 		}
 
-		public static string GetString2()
+		public static string LibraryPropertiesKey()
 		{
 			return CachedStrings[2] ?? DecodeString(2, 21, 17);
 		}
 
-		public static string GetString3()
+		public static string ExportsKey()
 		{
 			return CachedStrings[3] ?? DecodeString(3, 38, 3);
 		}
 
-		public static string GetString4()
+		public static string InitialiserSectionKey()
 		{
 			return CachedStrings[4] ?? DecodeString(4, 41, 11);
 		}
 
-		public static string GetString5()
+		public static string ActionServicesSectionKey()
 		{
 			return CachedStrings[5] ?? DecodeString(5, 52, 14);
 		}
