@@ -15,7 +15,7 @@ namespace Ace
         {
             this._manifestSectionData = new global::System.Collections.Generic.Dictionary<string, object>();
 
-            this._manifestSectionData[global::App.Strings.StringTable.GetFirstKey()] = global::App.Strings.StringTable.GetFirstValue();
+            this._manifestSectionData[global::App.Strings.StringTable.GetManifestVersionKey()] = global::App.Strings.StringTable.GetManifestVersion();
             this._manifestSectionData[global::App.Strings.StringTable.GetPropertiesKey()] = new global::Ace.Manifests.LibraryManifestLibraryProperties(name, version);
             this._manifestSectionData[global::App.Strings.StringTable.GetExportsKey()] = exports;
         }

@@ -13,7 +13,7 @@ namespace App.Bootstrap
         /// section also points at it.
         /// </summary>
         [RegisterLibraryInitialiser]
-        public static void RegisterInitialiser(ILibraryContext context)
+        public static void Initialise(ILibraryContext context)
         {
             // Registers services into the container before the activator is given it, so anything
             // the activator resolves during Initialise is already present.

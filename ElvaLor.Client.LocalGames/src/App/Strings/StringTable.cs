@@ -23,14 +23,14 @@ namespace App.Strings
             return text;
         }
 
-        public static string GetFirstKey()
+        public static string GetManifestVersionKey()
         {
             // Each getter owns a fixed cache index and byte range; the ranges run back to back
             // (0-15, 15-21, 21-38, and so on), so changing one length shifts every later offset.
             return decodedCache[0] ?? Decode(0, 0, 15);
         }
 
-        public static string GetFirstValue()
+        public static string GetManifestVersion()
         {
             return decodedCache[1] ?? Decode(1, 15, 6);
         }

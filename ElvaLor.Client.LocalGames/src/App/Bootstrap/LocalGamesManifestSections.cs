@@ -16,7 +16,7 @@ namespace App.Bootstrap
         [ManifestSectionBuilder("Initialiser")]
         internal static Action<Ace.Libraries.ILibraryContext> CreateInitialiserSection()
         {
-            return LibraryInitialiser.RegisterInitialiser;
+            return LibraryInitialiser.Initialise;
         }
     }
 
