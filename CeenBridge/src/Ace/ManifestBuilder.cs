@@ -15,7 +15,7 @@ namespace Ace
         public ManifestBuilder(string name, string version, object exports)
         {
             _manifest = new Dictionary<string, object>();
-            _manifest[StringTable.ManifestTypeKey()] = StringTable.ManifestTypeValue();
+            _manifest[StringTable.ManifestVersionKey()] = StringTable.ManifestVersion();
             _manifest[StringTable.LibraryPropertiesKey()] = new LibraryManifestLibraryProperties(name, version);
             _manifest[StringTable.ExportsKey()] = exports;
         }

@@ -34,9 +34,9 @@ namespace Resources
         /// Each getter decodes its slice on first call and caches it; a race only decodes the same
         /// text twice.
         /// </summary>
-        public static string ManifestTypeKey() => stringCache[0] ?? ReadText(0, 0, 15);
+        public static string ManifestVersionKey() => stringCache[0] ?? ReadText(0, 0, 15);
 
-        public static string ManifestTypeValue() => stringCache[1] ?? ReadText(1, 15, 6);
+        public static string ManifestVersion() => stringCache[1] ?? ReadText(1, 15, 6);
 
         public static string LibraryPropertiesKey() => stringCache[2] ?? ReadText(2, 21, 17);
 

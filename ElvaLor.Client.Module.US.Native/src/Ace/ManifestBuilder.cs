@@ -16,7 +16,7 @@ namespace Ace
 		public ManifestBuilder(string name, string version, object exports)
 		{
 			sections = new Dictionary<string, object>();
-			sections[ResourceStrings.ManifestTypeKey()] = ResourceStrings.ManifestTypeValue();
+			sections[ResourceStrings.ManifestVersionKey()] = ResourceStrings.ManifestVersion();
 			sections[ResourceStrings.LibraryPropertiesKey()] = new Ace.Manifests.LibraryManifestLibraryProperties(name, version);
 			sections[ResourceStrings.ExportsKey()] = exports;
 		}

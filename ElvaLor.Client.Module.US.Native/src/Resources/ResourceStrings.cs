@@ -37,14 +37,14 @@ namespace Resources
 			return value;
 		}
 
-		public static string ManifestTypeKey()
+		public static string ManifestVersionKey()
 		{
 			// Each getter's offset equals the previous getter's offset plus its length, e.g. 15 +
 			// 6 = 21.
 			return CachedStrings[0] ?? DecodeString(0, 0, 15);
 		}
 
-		public static string ManifestTypeValue()
+		public static string ManifestVersion()
 		{
 			return CachedStrings[1] ?? DecodeString(1, 15, 6);
 		}

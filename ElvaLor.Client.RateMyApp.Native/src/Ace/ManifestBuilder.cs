@@ -16,7 +16,7 @@ namespace Ace
         public ManifestBuilder(string name, string version, object exports)
         {
             _result = new Dictionary<string, object>();
-            _result[StringTable.ManifestTypeKey()] = StringTable.ManifestTypeValue();
+            _result[StringTable.ManifestVersionKey()] = StringTable.ManifestVersion();
             _result[StringTable.LibraryPropertiesKey()] = new LibraryManifestLibraryProperties(name, version);
             _result[StringTable.ExportsKey()] = exports;
         }

@@ -44,12 +44,12 @@ namespace Resources
             return CachedStrings[3] ?? Decode(3, 48, 46);
         }
 
-        public static string ManifestTypeKey()
+        public static string ManifestVersionKey()
         {
             return CachedStrings[4] ?? Decode(4, 94, 15);
         }
 
-        public static string ManifestTypeValue()
+        public static string ManifestVersion()
         {
             return CachedStrings[5] ?? Decode(5, 109, 6);
         }
