@@ -2,22 +2,6 @@ using Ace;
 using Ace.CompilerServices;
 using Ace.Library.Build.CompilerServices.Attributes;
 using Ace.Libraries;
-using System.Runtime.CompilerServices;
-
-namespace ElvaLor.Client.LocalGames.Native
-{
-    /// <summary>
-    /// Marked for script import; the empty constructor keeps the type referenced.
-    /// </summary>
-    [ScriptImport]
-    public class Preserve
-    {
-        public Preserve()
-        {
-
-        }
-    }
-}
 
 namespace Bootstrap
 {
