@@ -126,7 +126,7 @@ namespace ElvaLor.Client.Services
                     }
                 default:
                     {
-                        SendSystemError();
+                        SucceedWithFallbackGameUrl();
                         break;
                     }
             }
@@ -159,7 +159,7 @@ namespace ElvaLor.Client.Services
             // An empty partial path falls back to the base URL and still succeeds.
             if (string.IsNullOrEmpty(partialUrl))
             {
-                SendSystemError();
+                SucceedWithFallbackGameUrl();
                 return;
             }
 
@@ -173,9 +173,9 @@ namespace ElvaLor.Client.Services
         }
 
         /// <summary>
-        /// Despite its name, this ends the action with Success, using whatever URL can be built.
+        /// Ends the action with Success, using whatever URL can be built.
         /// </summary>
-        void SendSystemError()
+        void SucceedWithFallbackGameUrl()
         {
             // A GameUrl already present in the input is treated as a relative path and prefixed
             // with the base.
