@@ -22,7 +22,7 @@ namespace ElvaLor.Tests
         private static string Text(string assembly, string table, string getter) =>
             (string)Assembly.Load(assembly).GetType(table).GetMethod(getter, BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
 
-        private static string Rma(int index) => Text(RateMyApp, "StringTables.StringTable", "GetString" + index.ToString("00"));
+        private static string Rma(string getter) => Text(RateMyApp, "StringTables.StringTable", getter);
 
         private static string Native(string getter) => Text(RateMyAppNative, "Resources.StringTable", getter);
 
@@ -42,7 +42,7 @@ namespace ElvaLor.Tests
             Assert.Contains(Token.TYPE_RMA_NEGATIVE_FEEDBACK_WIDGET_CONFIGURATION, aliases);
             Assert.All(aliases, a => Assert.NotNull(host.Services.GetServiceByAlias(a)));
             var names = host.Commands.Host.Actions.Configurations.Select(c => c.Name).ToList();
-            Assert.Equal(new[] { Token.SHOW_RMA_FEEDBACK_ACTION_NAME, Token.SHOW_RMA_FEEDBACK_SENT_MODAL_ACTION_NAME, Token.TRACK_APPLICATION_VERSION_ACTION_NAME, Rma(22), Native("ActionName") }, names);
+            Assert.Equal(new[] { Token.SHOW_RMA_FEEDBACK_ACTION_NAME, Token.SHOW_RMA_FEEDBACK_SENT_MODAL_ACTION_NAME, Token.TRACK_APPLICATION_VERSION_ACTION_NAME, Rma("SendRMAFeedbackActionName"), Native("ActionName") }, names);
         }
 
         [Fact]
@@ -126,7 +126,7 @@ namespace ElvaLor.Tests
             var shown = host.Run(Do(Token.SHOW_RMA_FEEDBACK_ACTION_NAME));
             var modal = Modal(shown, true);
             Assert.Equal(Localisation.HOW_TO_IMPROVE, (string)modal["Title"]);
-            Assert.Equal(Rma(45), (string)modal["Theme"]);
+            Assert.Equal(Rma("FeedbackModalTheme"), (string)modal["Theme"]);
             var form = host.Commands.Widgets.Widgets.Select(w => w.Presenter).OfType<NegativeFeedbackWidgetPresenter>().Single();
             Assert.Equal(Localisation.FEEDBACK_SEND, form.SendButtonText);
 
@@ -153,7 +153,7 @@ namespace ElvaLor.Tests
             host.Run(Do(Token.SHOW_RMA_FEEDBACK_ACTION_NAME));
             host.Run(Gesture("Type", "crash"));
             var failed = host.Run(Gesture("Send"));
-            Assert.Equal("error", (string)Line(failed, "action", Rma(22))["result"]);
+            Assert.Equal("error", (string)Line(failed, "action", Rma("SendRMAFeedbackActionName"))["result"]);
             var intent = Line(failed, "intent", Token.LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_MODAL_INTENT);
             Assert.True((bool)intent["properties"][Token.LIBRARY_LOGIC_CLIENT_FRAMEWORK_DISPLAY_GENERIC_ERROR_MESSAGE_INTENT_PROPERTY_FORCE_RESUME_UI_KEY]);
             Assert.Null(failed.FirstOrDefault(l => l["modal"] != null && (bool)l["shown"]));
@@ -162,7 +162,7 @@ namespace ElvaLor.Tests
             host.Run(Do(Token.SHOW_RMA_FEEDBACK_ACTION_NAME));
             host.Run(Gesture("Type", "never mind"));
             var cancelled = host.Run(Gesture("Cancel"));
-            Assert.DoesNotContain(cancelled, l => (string)l["action"] == Rma(22));
+            Assert.DoesNotContain(cancelled, l => (string)l["action"] == Rma("SendRMAFeedbackActionName"));
             Assert.Equal(RateMyAppPlayerSelectionEnum.Cancel.ToString(), (string)Line(cancelled, "notification", Token.TRACK_RMA_FEEDBACK_SELECT)["body"]);
             Assert.Equal("success", (string)Line(cancelled, "action", Token.SHOW_RMA_FEEDBACK_ACTION_NAME)["result"]);
             Assert.Empty(host.Commands.Widgets.Widgets);
@@ -175,7 +175,7 @@ namespace ElvaLor.Tests
             var lines = host.Run(Do(Token.SHOW_RMA_FEEDBACK_SENT_MODAL_ACTION_NAME));
             var modal = Modal(lines, true);
             Assert.Equal(Localisation.FEEDBACK_RECEIVED_MESSAGE, (string)modal["Message"]);
-            Assert.Equal(Rma(47), (string)modal["Theme"]);
+            Assert.Equal(Rma("FeedbackSentModalTheme"), (string)modal["Theme"]);
             Assert.Equal(Localisation.CONTINUE, (string)modal["Buttons"][0]["Text"]);
             Assert.Equal("success", (string)Line(lines, "action", Token.SHOW_RMA_FEEDBACK_SENT_MODAL_ACTION_NAME)["result"]);
             Assert.Equal(Localisation.FEEDBACK_RECEIVED, (string)Modal(host.Run(Gesture("Close")), false)["Title"]);

@@ -16,17 +16,17 @@ namespace Ace {
         /// </summary>
         public ManifestBuilder(string name, string version, object exports) {
             this.manifest = new Dictionary<string, object>();
-            this.manifest[StringTable.GetString11()] = StringTable.GetString12();
-            this.manifest[StringTable.GetString13()] = new LibraryManifestLibraryProperties(name, version);
-            this.manifest[StringTable.GetString14()] = exports;
+            this.manifest[StringTable.ManifestVersionKey()] = StringTable.ManifestVersion();
+            this.manifest[StringTable.LibraryPropertiesKey()] = new LibraryManifestLibraryProperties(name, version);
+            this.manifest[StringTable.ExportsKey()] = exports;
         }
 
         [ScriptName(PreserveCase = true)]
         public Dictionary<string, object> Build() {
             // Build writes these two entries each time it is called, so repeated calls replace
             // them rather than adding duplicates and return the same dictionary instance.
-            this.manifest[StringTable.GetString15()] = Bootstrap.InitialiserManifest.CreateInitialiser();
-            this.manifest[StringTable.GetString16()] = Bootstrap.ActionServiceManifest.CreateActionServices();
+            this.manifest[StringTable.InitialiserSectionKey()] = Bootstrap.InitialiserManifest.CreateInitialiser();
+            this.manifest[StringTable.ActionServicesSectionKey()] = Bootstrap.ActionServiceManifest.CreateActionServices();
             return this.manifest;
         }
     }

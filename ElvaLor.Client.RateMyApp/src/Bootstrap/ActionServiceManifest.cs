@@ -81,7 +81,7 @@ namespace Bootstrap
         private static Ace.ActionsIntents.Actions.ActionConfiguration GetSendRMAFeedbackActionService()
         {
             var actionConfiguration = new Ace.ActionsIntents.Actions.ActionConfiguration();
-            actionConfiguration.Name = StringTable.GetString22();
+            actionConfiguration.Name = StringTable.SendRMAFeedbackActionName();
             actionConfiguration.Performer = Token.SEND_RMA_FEEDBACK_SERVICE_PERFORMER;
             actionConfiguration.RequiredProperties = new string[]{};
             actionConfiguration.Validators = new string[]{};

@@ -46,22 +46,22 @@ namespace StringTables
         public static string GetString08() { return CachedStrings[8] ?? Decode(8, 48, 6); }
         public static string GetString09() { return CachedStrings[9] ?? Decode(9, 54, 5); }
         public static string GetString10() { return CachedStrings[10] ?? Decode(10, 59, 6); }
-        public static string GetString11() { return CachedStrings[11] ?? Decode(11, 65, 15); }
-        public static string GetString12() { return CachedStrings[12] ?? Decode(12, 80, 6); }
-        public static string GetString13() { return CachedStrings[13] ?? Decode(13, 86, 17); }
-        public static string GetString14() { return CachedStrings[14] ?? Decode(14, 103, 3); }
-        public static string GetString15() { return CachedStrings[15] ?? Decode(15, 106, 11); }
-        public static string GetString16() { return CachedStrings[16] ?? Decode(16, 117, 14); }
+        public static string ManifestVersionKey() { return CachedStrings[11] ?? Decode(11, 65, 15); }
+        public static string ManifestVersion() { return CachedStrings[12] ?? Decode(12, 80, 6); }
+        public static string LibraryPropertiesKey() { return CachedStrings[13] ?? Decode(13, 86, 17); }
+        public static string ExportsKey() { return CachedStrings[14] ?? Decode(14, 103, 3); }
+        public static string InitialiserSectionKey() { return CachedStrings[15] ?? Decode(15, 106, 11); }
+        public static string ActionServicesSectionKey() { return CachedStrings[16] ?? Decode(16, 117, 14); }
         public static string GetString17() { return CachedStrings[17] ?? Decode(17, 131, 19); }
         public static string GetString18() { return CachedStrings[18] ?? Decode(18, 150, 21); }
-        public static string GetString19() { return CachedStrings[19] ?? Decode(19, 171, 6); }
-        public static string GetString20() { return CachedStrings[20] ?? Decode(20, 177, 6); }
+        public static string FeedbackSendInteraction() { return CachedStrings[19] ?? Decode(19, 171, 6); }
+        public static string FeedbackCancelInteraction() { return CachedStrings[20] ?? Decode(20, 177, 6); }
         public static string GetString21() { return CachedStrings[21] ?? Decode(21, 183, 17); }
-        public static string GetString22() { return CachedStrings[22] ?? Decode(22, 200, 22); }
+        public static string SendRMAFeedbackActionName() { return CachedStrings[22] ?? Decode(22, 200, 22); }
         public static string GetString23() { return CachedStrings[23] ?? Decode(23, 222, 6); }
         public static string GetString24() { return CachedStrings[24] ?? Decode(24, 228, 8); }
         public static string GetString25() { return CachedStrings[25] ?? Decode(25, 236, 28); }
-        public static string GetString26() { return CachedStrings[26] ?? Decode(26, 264, 34); }
+        public static string RMAFeedbackWidgetCloseNotification() { return CachedStrings[26] ?? Decode(26, 264, 34); }
         public static string GetString27() { return CachedStrings[27] ?? Decode(27, 298, 32); }
         public static string GetString28() { return CachedStrings[28] ?? Decode(28, 330, 20); }
         public static string GetString29() { return CachedStrings[29] ?? Decode(29, 350, 22); }
@@ -73,17 +73,17 @@ namespace StringTables
         public static string GetString35() { return CachedStrings[35] ?? Decode(35, 423, 5); }
         public static string GetString36() { return CachedStrings[36] ?? Decode(36, 428, 24); }
         public static string GetString37() { return CachedStrings[37] ?? Decode(37, 452, 18); }
-        public static string GetString38() { return CachedStrings[38] ?? Decode(38, 470, 24); }
+        public static string TrackRMAPlayerSelectionNotification() { return CachedStrings[38] ?? Decode(38, 470, 24); }
         public static string GetString39() { return CachedStrings[39] ?? Decode(39, 494, 3); }
         public static string GetString40() { return CachedStrings[40] ?? Decode(40, 497, 2); }
         public static string GetString41() { return CachedStrings[41] ?? Decode(41, 499, 12); }
         public static string GetString42() { return CachedStrings[42] ?? Decode(42, 511, 4); }
         public static string GetString43() { return CachedStrings[43] ?? Decode(43, 515, 6); }
         public static string GetString44() { return CachedStrings[44] ?? Decode(44, 521, 6); }
-        public static string GetString45() { return CachedStrings[45] ?? Decode(45, 527, 16); }
-        public static string GetString46() { return CachedStrings[46] ?? Decode(46, 543, 26); }
-        public static string GetString47() { return CachedStrings[47] ?? Decode(47, 569, 16); }
-        public static string GetString48() { return CachedStrings[48] ?? Decode(48, 585, 6); }
+        public static string FeedbackModalTheme() { return CachedStrings[45] ?? Decode(45, 527, 16); }
+        public static string NegativeFeedbackWidgetConfigurationType() { return CachedStrings[46] ?? Decode(46, 543, 26); }
+        public static string FeedbackSentModalTheme() { return CachedStrings[47] ?? Decode(47, 569, 16); }
+        public static string ContinueButtonKey() { return CachedStrings[48] ?? Decode(48, 585, 6); }
         public static string GetString49() { return CachedStrings[49] ?? Decode(49, 591, 24); }
         public static string GetString50() { return CachedStrings[50] ?? Decode(50, 615, 17); }
         public static string GetString51() { return CachedStrings[51] ?? Decode(51, 632, 29); }

@@ -37,8 +37,8 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         protected override void SetInteractionMap() {
             base.SetInteractionMap();
 
-            this.AddInteraction(StringTable.GetString19(), OnSend);
-            this.AddInteraction(StringTable.GetString20(), OnCancel);
+            this.AddInteraction(StringTable.FeedbackSendInteraction(), OnSend);
+            this.AddInteraction(StringTable.FeedbackCancelInteraction(), OnCancel);
         }
 
         protected override void OnInitialise() {
@@ -156,7 +156,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         }
 
         private void PerformSendFeedbackAction() {
-            ActionModel actionModel = new ActionModel(StringTable.GetString22());
+            ActionModel actionModel = new ActionModel(StringTable.SendRMAFeedbackActionName());
             actionModel.SetProperty(Token.RMA_FEEDBACK_TEXT_KEY, negativeFeedbackInputStrategy.InputText);
             actionModel.SuccessAction = OnSendActionSucceeded;
             actionModel.ErrorAction = OnSendActionFailed;

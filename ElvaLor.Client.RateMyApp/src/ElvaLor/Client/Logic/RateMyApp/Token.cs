@@ -32,8 +32,8 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         public const string TRACK_RMA_FEEDBACK_SELECT = "ratemyapp.tracking.feedbackselect";
         public const string TRACK_RMA_IN_PLAYER_SELECTION_TIMESTAMP = "ratemyapp.tracking.playerselectiontimestamp";
         public const string TRACK_RMA_METHOD = "ratemyapp.tracking.method";
-        public static readonly string TRACK_RMA_PLAYER_SELECTION = StringTable.GetString38();
-        public static readonly string RMA_FEEDBACK_WIDGET_CLOSE = StringTable.GetString26();
+        public static readonly string TRACK_RMA_PLAYER_SELECTION = StringTable.TrackRMAPlayerSelectionNotification();
+        public static readonly string RMA_FEEDBACK_WIDGET_CLOSE = StringTable.RMAFeedbackWidgetCloseNotification();
         public const string RMA_IN_PLAYER_SELECTION_TIMESTAMP_FORMAT = "yyyy-MM-dd HH:mm:ss";
 
         // Interactions.
@@ -47,7 +47,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         public const string TYPE_RMA_WIDGET_CONFIGURATION = "ratemyapp.widgets.ratemyapp.configuration";
         public const string TYPE_RMA_WIDGET_MEDIATOR = "ratemyapp.widgets.ratemyapp.mediator";
         public const string TYPE_RMA_WIDGET_PRESENTER_WEB = "ratemyapp.widgets.ratemyapp.presenter.web";
-        public static readonly string TYPE_RMA_NEGATIVE_FEEDBACK_WIDGET_CONFIGURATION = StringTable.GetString46();
+        public static readonly string TYPE_RMA_NEGATIVE_FEEDBACK_WIDGET_CONFIGURATION = StringTable.NegativeFeedbackWidgetConfigurationType();
         public const string TYPE_RMA_NEGATIVE_FEEDBACK_WIDGET_MEDIATOR = "ratemyapp.widgets.negativefeedback.mediator";
         public const string TYPE_RMA_NEGATIVE_FEEDBACK_WIDGET_PRESENTER_WEB = "ratemyapp.widgets.negativefeedback.presenter.web";
         public const string NEGATIVE_FEEDBACK_INPUT_STRATEGY = "ratemyapp.strategies.negativefeedbackinput";

@@ -42,7 +42,7 @@ namespace ElvaLor.Client.Logic.RateMyApp.Actions
             base.SetNotificationMap();
             // Hiding the modal, for any reason, is what ends this service, so this handler must
             // stay registered.
-            this.AddNotification(StringTable.GetString26(), this.OnModalHidden);
+            this.AddNotification(StringTable.RMAFeedbackWidgetCloseNotification(), this.OnModalHidden);
         }
 
         private void OnModalHidden(INotification notification)
@@ -51,7 +51,7 @@ namespace ElvaLor.Client.Logic.RateMyApp.Actions
             this.cancellationController.Cancel();
             this.cancellationController.Dispose();
             // Closing the feedback modal is recorded as a No selection.
-            SendNotification(StringTable.GetString38(), RateMyAppPlayerSelectionEnum.No, null);
+            SendNotification(StringTable.TrackRMAPlayerSelectionNotification(), RateMyAppPlayerSelectionEnum.No, null);
             this.Success();
         }
 
@@ -65,7 +65,7 @@ namespace ElvaLor.Client.Logic.RateMyApp.Actions
         private Modal BuildFeedbackModal(IModalBuilder builder)
         {
             builder.WithTitle(Localisation.HOW_TO_IMPROVE)
-                    .WithTheme(StringTable.GetString45())
+                    .WithTheme(StringTable.FeedbackModalTheme())
                     .WithInnerWidget(CreateVariantLifeTimeManagerConfiguration(), null);
 
             return builder.Build();
@@ -77,8 +77,8 @@ namespace ElvaLor.Client.Logic.RateMyApp.Actions
         private VariantLifetimeManagerConfiguration CreateVariantLifeTimeManagerConfiguration()
         {
             VariantLifetimeManagerConfiguration configuration = new VariantLifetimeManagerConfiguration();
-            configuration.Name = StringTable.GetString46();
-            configuration.Type = StringTable.GetString46();
+            configuration.Name = StringTable.NegativeFeedbackWidgetConfigurationType();
+            configuration.Type = StringTable.NegativeFeedbackWidgetConfigurationType();
             return configuration;
         }
     }

@@ -22,9 +22,9 @@ namespace ElvaLor.Client.Logic.RateMyApp.Actions
         {
             IModalBuilder builder = modalPrompt.GetModalBuilder();
             Modal modal = builder.WithTitle(Localisation.FEEDBACK_RECEIVED)
-                .WithTheme(StringTable.GetString47())
+                .WithTheme(StringTable.FeedbackSentModalTheme())
                 .WithMessage(Localisation.FEEDBACK_RECEIVED_MESSAGE)
-                .WithButton(Localisation.CONTINUE, StringTable.GetString48())
+                .WithButton(Localisation.CONTINUE, StringTable.ContinueButtonKey())
                 .ShowClose()
                 .Build();
 

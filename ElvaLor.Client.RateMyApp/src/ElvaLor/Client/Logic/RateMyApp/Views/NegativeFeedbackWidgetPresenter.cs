@@ -50,13 +50,13 @@ namespace ElvaLor.Client.Logic.RateMyApp.Views {
 
         public void Send() {
             if (this.SendEnabled) {
-                this.interactionRelay?.Relay(StringTable.GetString19());
+                this.interactionRelay?.Relay(StringTable.FeedbackSendInteraction());
             }
         }
 
         public void Cancel() {
             if (this.CancelEnabled) {
-                this.interactionRelay?.Relay(StringTable.GetString20());
+                this.interactionRelay?.Relay(StringTable.FeedbackCancelInteraction());
             }
         }
 
