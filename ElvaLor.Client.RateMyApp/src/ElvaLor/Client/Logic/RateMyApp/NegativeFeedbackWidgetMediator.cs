@@ -47,9 +47,8 @@ namespace ElvaLor.Client.Logic.RateMyApp {
             // The send button is disabled at start, so an empty form cannot send until valid text
             // arrives.
             this.ReceivedLocalisationResetNotification();
-            // This overload takes no argument and only fetches the shared strategy and hooks the
-            // text handler; it differs from the string overload below.
-            this.OnInputChanged();
+            // Fetches the shared strategy and hooks the text handler.
+            this.SetupInputStrategy();
            this.SetupChildWidget();
         }
 
@@ -58,7 +57,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
             this.ResetFormState();
         }
 
-        private void OnInputChanged() {
+        private void SetupInputStrategy() {
             this.negativeFeedbackInputStrategy = this.Container.GetServiceAsT<INegativeFeedbackInputStrategy>();
             this.negativeFeedbackInputStrategy.SetOnInputChangeHandler(this.OnInputChanged);
         }

@@ -11,9 +11,9 @@ namespace ElvaLor.Client.Logic.RateMyApp {
     /// </summary>
     public sealed class RateMyAppProxy : IRateMyAppProxy, IRateMyAppConditionProvider {
         /// <summary>
-        /// Used as a number of days: the yearly window ends 365 days after the day it is reset.
+        /// The yearly window ends 365 days after the day it is reset.
         /// </summary>
-        private const int MAX_DISPLAY_COUNT_PER_YEAR = 365;
+        private const int YEARLY_PERIOD_LENGTH_IN_DAYS = 365;
 
         private readonly IDateTimeProvider dateTimeProvider;
 
@@ -80,7 +80,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         }
 
         private void SetRMAYearlyEndPeriodForToday() {
-            DateTime nextYearlyPeriodEnd = this.dateTimeProvider.GetToday().AddDays(MAX_DISPLAY_COUNT_PER_YEAR);
+            DateTime nextYearlyPeriodEnd = this.dateTimeProvider.GetToday().AddDays(YEARLY_PERIOD_LENGTH_IN_DAYS);
             this.rateMyAppYearlyPeriodEndStorageProperty.SetValue(DateTimeUtils.ToUnixTimestamp(nextYearlyPeriodEnd));
         }
 

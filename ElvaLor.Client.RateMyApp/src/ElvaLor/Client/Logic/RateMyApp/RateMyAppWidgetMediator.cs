@@ -55,10 +55,10 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         }
 
         private void SendTrackingData(RateMyAppMethodEnum method) {
-            string googleAnalyticsPlayerSelectionValue = RateMyAppGoogleAnalyticsValueMapper.GetMethod(method);
+            string googleAnalyticsMethodValue = RateMyAppGoogleAnalyticsValueMapper.GetMethod(method);
             // Only null is skipped here; GetMethod returns null for any method other than InApp.
-            if (googleAnalyticsPlayerSelectionValue != null) {
-                SendNotification(Token.TRACK_RMA_METHOD, googleAnalyticsPlayerSelectionValue);
+            if (googleAnalyticsMethodValue != null) {
+                SendNotification(Token.TRACK_RMA_METHOD, googleAnalyticsMethodValue);
             }
         }
 
