@@ -37,9 +37,9 @@ namespace ElvaLor.Client.Logic.RateMyApp {
             // Yes selection after it.
             SendInPlayerSelectionTimestamp();
             SendTrackingData(method);
-            System.Collections.Generic.Dictionary<string, object> actionProperties = new System.Collections.Generic.Dictionary<string, object>();
+            Dictionary<string, object> actionProperties = new Dictionary<string, object>();
             actionProperties[Token.REQUEST_RATE_MY_APP_ACTION_METHOD_PROPERTY_KEY] = method;
-            actionPerformer.PerformAction(new Ace.ActionsIntents.Actions.ActionModel(Token.REQUEST_RATE_MY_APP_ACTION_NAME, actionProperties));
+            actionPerformer.PerformAction(new ActionModel(Token.REQUEST_RATE_MY_APP_ACTION_NAME, actionProperties));
             this.SendTrackingData(RateMyAppPlayerSelectionEnum.Yes);
         }
 
