@@ -37,8 +37,8 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         protected override void SetInteractionMap() {
             base.SetInteractionMap();
 
-            this.AddInteraction(StringTable.GetString19(), OnSend);
-            this.AddInteraction(StringTable.GetString20(), OnCancel);
+            this.AddInteraction(StringTable.FeedbackSendInteraction(), OnSend);
+            this.AddInteraction(StringTable.FeedbackCancelInteraction(), OnCancel);
         }
 
         protected override void OnInitialise() {
@@ -47,9 +47,8 @@ namespace ElvaLor.Client.Logic.RateMyApp {
             // The send button is disabled at start, so an empty form cannot send until valid text
             // arrives.
             this.ReceivedLocalisationResetNotification();
-            // This overload takes no argument and only fetches the shared strategy and hooks the
-            // text handler; it differs from the string overload below.
-            this.OnInputChanged();
+            // Fetches the shared strategy and hooks the text handler.
+            this.SetupInputStrategy();
            this.SetupChildWidget();
         }
 
@@ -58,7 +57,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
             this.ResetFormState();
         }
 
-        private void OnInputChanged() {
+        private void SetupInputStrategy() {
             this.negativeFeedbackInputStrategy = this.Container.GetServiceAsT<INegativeFeedbackInputStrategy>();
             this.negativeFeedbackInputStrategy.SetOnInputChangeHandler(this.OnInputChanged);
         }
@@ -156,7 +155,7 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         }
 
         private void PerformSendFeedbackAction() {
-            ActionModel actionModel = new ActionModel(StringTable.GetString22());
+            ActionModel actionModel = new ActionModel(StringTable.SendRMAFeedbackActionName());
             actionModel.SetProperty(Token.RMA_FEEDBACK_TEXT_KEY, negativeFeedbackInputStrategy.InputText);
             actionModel.SuccessAction = OnSendActionSucceeded;
             actionModel.ErrorAction = OnSendActionFailed;

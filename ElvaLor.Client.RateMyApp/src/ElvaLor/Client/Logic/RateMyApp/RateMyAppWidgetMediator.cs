@@ -37,9 +37,9 @@ namespace ElvaLor.Client.Logic.RateMyApp {
             // Yes selection after it.
             SendInPlayerSelectionTimestamp();
             SendTrackingData(method);
-            System.Collections.Generic.Dictionary<string, object> actionProperties = new System.Collections.Generic.Dictionary<string, object>();
+            Dictionary<string, object> actionProperties = new Dictionary<string, object>();
             actionProperties[Token.REQUEST_RATE_MY_APP_ACTION_METHOD_PROPERTY_KEY] = method;
-            actionPerformer.PerformAction(new Ace.ActionsIntents.Actions.ActionModel(Token.REQUEST_RATE_MY_APP_ACTION_NAME, actionProperties));
+            actionPerformer.PerformAction(new ActionModel(Token.REQUEST_RATE_MY_APP_ACTION_NAME, actionProperties));
             this.SendTrackingData(RateMyAppPlayerSelectionEnum.Yes);
         }
 
@@ -55,10 +55,10 @@ namespace ElvaLor.Client.Logic.RateMyApp {
         }
 
         private void SendTrackingData(RateMyAppMethodEnum method) {
-            string googleAnalyticsPlayerSelectionValue = RateMyAppGoogleAnalyticsValueMapper.GetMethod(method);
+            string googleAnalyticsMethodValue = RateMyAppGoogleAnalyticsValueMapper.GetMethod(method);
             // Only null is skipped here; GetMethod returns null for any method other than InApp.
-            if (googleAnalyticsPlayerSelectionValue != null) {
-                SendNotification(Token.TRACK_RMA_METHOD, googleAnalyticsPlayerSelectionValue);
+            if (googleAnalyticsMethodValue != null) {
+                SendNotification(Token.TRACK_RMA_METHOD, googleAnalyticsMethodValue);
             }
         }
 
