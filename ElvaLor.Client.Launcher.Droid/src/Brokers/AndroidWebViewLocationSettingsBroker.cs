@@ -10,6 +10,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using ElvaLor.Client.Launcher.Droid.Models;
 using ElvaLor.Client.Launcher.Droid.Providers;
+using ElvaLor.Client.Launcher.Droid.Values;
 using ElvaLor.Client.Module.Native.App;
 using ElvaLor.Client.Values;
 using AndroidX.Core.Content;
@@ -115,8 +116,8 @@ namespace ElvaLor.Client.Launcher.Droid.Brokers
             {
                 var currentActivity = androidContextProvider.GetCurrentActivity<Activity>();
                 // The queue stays pending until OnLocationSettingsResolution receives the result
-                // of request code 1003.
-                exception.StartResolutionForResult(currentActivity, 1003);
+                // of request code CHECK_LOCATION_SETTINGS.
+                exception.StartResolutionForResult(currentActivity, AndroidRequestCodesValueObject.CHECK_LOCATION_SETTINGS);
             }
             catch (Android.Content.IntentSender.SendIntentException)
             {
