@@ -21,8 +21,8 @@ namespace ElvaLor.Client.Launcher.Droid.Biometrics
         /// </summary>
         public BiometricAuthenticationTypeEnum GetBiometricAuthenticationAvailability()
         {
-            var availabilty = BiometricManager.From(androidContextProvider.GetApplicationContext()).CanAuthenticate((int)
-                    (BiometricManager.Authenticators.BiometricStrong | BiometricManager.Authenticators.BiometricWeak));
+            var availabilty = BiometricManager.From(androidContextProvider.GetApplicationContext()).CanAuthenticate(
+                    BiometricManager.Authenticators.BiometricStrong | BiometricManager.Authenticators.BiometricWeak);
             return availabilty == BiometricManager.BiometricSuccess ? BiometricAuthenticationTypeEnum.FINGERPRINT : BiometricAuthenticationTypeEnum.NONE;
         }
     }

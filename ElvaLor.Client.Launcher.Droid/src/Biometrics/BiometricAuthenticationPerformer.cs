@@ -84,7 +84,7 @@ namespace ElvaLor.Client.Launcher.Droid.Biometrics
                 biometricPrompt = new BiometricPrompt(activity, executor, new BiometricPromptAuthenticationCallback(completionSource));
                 var promptInfo = new BiometricPrompt.PromptInfo.Builder()
                         .SetTitle(biometricTranslationProvider.Title)
-                        .SetAllowedAuthenticators((int)(BiometricManager.Authenticators.BiometricStrong | BiometricManager.Authenticators.BiometricWeak))
+                        .SetAllowedAuthenticators(BiometricManager.Authenticators.BiometricStrong | BiometricManager.Authenticators.BiometricWeak)
                         .SetNegativeButtonText(Localisation.LOG_IN_NORMALLY)
                         .SetDescription(biometricTranslationProvider.AuthenticationMessage)
                         .Build();
