@@ -58,8 +58,8 @@ namespace ElvaLor.Client.Launcher.Droid.Providers
             }
             else
             {
-                var ext = type.LastIndexOf('.');
-                return ext >= 0 ? type.Substring(ext + 1) : type;
+                var lastDotIndex = type.LastIndexOf('.');
+                return lastDotIndex >= 0 ? type.Substring(lastDotIndex + 1) : type;
             }
         }
     }
